@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using Project.Web.Domain.Entities;
+using IDM_app.Models;
+using Newtonsoft.Json;
+
+namespace IDM_app.Controllers
+{
+    public class DepartmentController : Controller
+    {
+        // GET: Department
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ActionResult List()
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dept = new Department();
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
+            dept.Flag = 1;
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
+
+            return View();
+        }
+        [Route("Department/Add")]
+        public ActionResult Add()
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dept = new Department();
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
+            dept.Flag = 1;
+            ViewBag.DepartmentList = DepartmentModel.SelectDepartmentList(dept);
+            ViewBag.DepartmentLevelList = "";
+            ViewBag.DomainControllerList = DomainNameList();
+            return View(dept);
+        }
+        [Route("Department/Add")]
+        [HttpPost]
+        public ActionResult Add(Department dept)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            if (dept.Id != 0)
+            {
+                dept.ParentId = dept.Id; 
+            }
+           
+            Department dpt = new Department();
+            dpt = dept;
+            dpt.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dpt.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dpt.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dpt.CreatedDate = DateTime.Now;
+            dpt.IsActive = true;
+            DepartmentModel dptModel = new DepartmentModel();
+            int result = dptModel.IUDAction(dpt);
+            if (result == 1)
+            {
+                ActiveDirectoryModel adModel = new ActiveDirectoryModel();
+                ActiveDirectorySettings Settings = adModel.ActiveDirectorySettings();
+                List<ActiveDirectory> ad = adModel.ActiveDirectoryNameList();
+                dept.Id = dept.ParentId; 
+                dept.OUPath= DepartmentModel.FetchObject(dpt).OUPath;
+                adModel.CreateOrganizationalUnit(dept, Settings);
+                ViewBag.Message = "Saved Successfully ";
+                ModelState.Clear();
+            }
+            else
+            {
+                ViewBag.Message = "Saving UnSuccessfull ";
+            }
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dpt);
+            return View("List");
+        }
+        [Route("Department/Edit")]
+        [HttpPost]
+        public ActionResult Edit(Department dept)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dpt = new Department();
+            dpt = dept;
+            dpt.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dpt.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dpt.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dpt.CreatedDate = DateTime.Now;
+            dpt.IsActive = true;
+            DepartmentModel dptModel = new DepartmentModel();
+            int result = dptModel.IUDAction(dpt);
+            if (result == 1)
+            {
+                ViewBag.Message = "Saved Successfully ";
+                ModelState.Clear();
+            }
+            else
+            {
+                ViewBag.Message = "Saving UnSuccessfull ";
+            }
+
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dpt);
+            return View("List");
+        }
+        [Route("Department/Edit")]
+        public ActionResult Edit(int Id)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dept = new Department();
+            dept.Id = Id;
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
+            ViewBag.DepartmentList = DepartmentModel.SelectDepartmentList(dept);
+            ViewBag.DepartmentLevelList = "";
+            dept = DepartmentModel.FetchObject(dept);
+            ViewBag.Message ="";
+            ViewBag.DomainControllerList = DomainNameList();
+            if (dept != null)
+            {
+                dept.Flag = 2;
+            }
+           return View("Edit",dept);
+        }
+        [Route("Department/Delete")]
+        public ActionResult Delete(int Id)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dept = new Department();
+            dept.Id = Id;
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
+            dept.Flag = 2;
+            DepartmentModel dptModel = new DepartmentModel();
+            int res = dptModel.IUDAction(dept);
+            ViewBag.DepartmentList = DepartmentModel.SelectDepartmentList(dept);
+            return View("List");
+        }
+        public JsonResult Managers(int Id)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Employee employee = new Employee();
+            employee.DeptId = Id;
+            employee.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            employee.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            ViewBag.ManagerList = EmployeeModel.SelectManagerList(employee);
+            return Json(ViewBag.ManagerList, JsonRequestBehavior.AllowGet);
+        }
+        public JsonResult DepartmentLevels(int Id)
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            Department dept = new Department();
+            dept.Id = Id;
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.SearchTypeId = 1;
+
+            ViewBag.DepartmentLevelList = DepartmentModel.SelectDepartmentLevelList(dept);
+            return Json(ViewBag.DepartmentLevelList, JsonRequestBehavior.AllowGet);
+        }
+        private SelectList DomainNameList()
+        {
+            AppPrincipalModel authentctionModel = AuthentctionModel();
+            ActiveDirectory dn = new ActiveDirectory();
+            dn.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dn.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            return ActiveDirectoryModel.DomainControllerList(dn);
+        }
+        private AppPrincipalModel AuthentctionModel()
+        {
+            HttpCookie authCookie = Request.Cookies[System.Web.Security.FormsAuthentication.FormsCookieName];
+            var ticket = System.Web.Security.FormsAuthentication.Decrypt(authCookie.Value);
+            AppPrincipalModel authentctionModel = JsonConvert.DeserializeObject<AppPrincipalModel>(ticket.UserData);
+            return authentctionModel;
+        }
+    }
+}

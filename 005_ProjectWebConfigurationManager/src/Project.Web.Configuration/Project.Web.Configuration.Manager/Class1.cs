@@ -1,0 +1,6 @@
+namespace Project.Web.Configuration.Manager
+{
+   public class Class1
+    {
+    }
+}
