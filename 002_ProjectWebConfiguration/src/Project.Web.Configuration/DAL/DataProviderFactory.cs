@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 
 namespace Project.Web.Configuration.Data
 {
@@ -14,6 +15,7 @@ namespace Project.Web.Configuration.Data
                 try
                 {
                     DataProviderType.dataProviderType provider = DataProviderType.dataProviderType.SqlClient;
+                    Enum.TryParse(Convert.ToString(connection.ProviderName).Split('.').Last(), out provider);
                     return DataProvider(provider, connection.ConnectionString);
                 }
                 catch (Exception)
@@ -34,7 +36,8 @@ namespace Project.Web.Configuration.Data
             {
                 case DataProviderType.dataProviderType.SqlClient:
                     return new SqlDataProvider(conSetting);
-
+                case DataProviderType.dataProviderType.MySqlClient:
+                    return new MySqlDataProvider(conSetting);
 
             }
             throw new ArgumentException("Invalid parameter");

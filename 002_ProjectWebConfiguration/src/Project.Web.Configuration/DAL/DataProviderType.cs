@@ -7,7 +7,8 @@ namespace Project.Web.Configuration.Data
             SqlClient,
             oledb,
             odbc,
-            OracleClient
+            OracleClient,
+            MySqlClient
         }
     }
 }

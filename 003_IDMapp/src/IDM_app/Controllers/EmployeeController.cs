@@ -280,7 +280,7 @@ namespace IDM_app.Controllers
             DepartmentDetails department = new DepartmentDetails();
             department.EmployeeId = employee.Id;
             department.DeptId = (long)employee.DeptId;
-            department.ApprovalStatusId = (long)ActionStatus.DepartmentChange;
+            department.ApprovalStatusId = (int)ActionStatus.DepartmentChange;
             department.ChangeFrom = employee.FromDate;
             department.ChangeTo = null;
             department.Remarks = employee.Remarks;

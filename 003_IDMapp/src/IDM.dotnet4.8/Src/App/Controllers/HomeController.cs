@@ -11,6 +11,7 @@ using DotNet.Highcharts.Enums;
 using DotNet.Highcharts.Options;
 using DotNet.Highcharts.Helpers;
 using Project.Web.Configuration.Manager;
+using Project.Web.Configuration.Manager.Register;
 
 namespace IDM_app.Controllers
 {
@@ -107,7 +108,7 @@ namespace IDM_app.Controllers
         [HttpPost]
         public ActionResult Registration(Users usersModel)
         {
-            
+            Register.IUDAction(usersModel);
             return View();
         }
         [ChildActionOnly]

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="IDM_app.MvcApplication" Language="C#" %>
