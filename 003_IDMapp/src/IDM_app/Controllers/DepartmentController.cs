@@ -109,7 +109,7 @@ namespace IDM_app.Controllers
             ViewBag.DepartmentList = DepartmentModel.FetchList(dpt);
             return View("List");
         }
-        [Route("Department/Edit")]
+        [Route("Department/Edit/{Id?}")]
         public ActionResult Edit(int Id)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();
@@ -131,7 +131,7 @@ namespace IDM_app.Controllers
             }
            return View("Edit",dept);
         }
-        [Route("Department/Delete")]
+        [Route("Department/Delete/{Id?}")]
         public ActionResult Delete(int Id)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();

@@ -193,7 +193,7 @@ namespace IDM_app.Controllers
             }
 
         }
-        [Route("Employee/Edit")]
+        [Route("Employee/Edit/{Id?}")]
         public ActionResult Edit (int Id)
         {
             AppPrincipalModel apm = AuthentctionModel();
@@ -217,7 +217,7 @@ namespace IDM_app.Controllers
 
 
         }
-        [Route("Employee/Delete")]
+        [Route("Employee/Delete/{Id?}")]
         public ActionResult Delete(int Id)
         {
             AppPrincipalModel apm = AuthentctionModel();
@@ -303,7 +303,7 @@ namespace IDM_app.Controllers
 
             return RedirectToAction("List","Employee");
         }
-        [Route("Employee/EmployeeDepartmentChange")]
+        [Route("Employee/EmployeeDepartmentChange/{Id?}")]
         public ActionResult EmployeeDepartmentChange(int Id)
         {
             AppPrincipalModel apm = AuthentctionModel();

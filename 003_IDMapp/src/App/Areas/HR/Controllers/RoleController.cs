@@ -65,7 +65,7 @@ namespace IDM_app.Controllers
             return View("List");
         }
 
-        [Route("Role/Edit")]
+        [Route("Role/Edit/{Id?}")]
         public ActionResult Edit(int Id)
         {
             Role rle = new Role();

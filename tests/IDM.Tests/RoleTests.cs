@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Project.Web.Configuration.Manager.Common;
+using Project.Web.Domain.Entities;
+using Xunit;
+
+namespace IDM.Tests
+{
+    public class RoleTests
+    {
+        [Fact]
+        public void RoleIsAddedListedAndEdited()
+        {
+            Site site = Site.SignedIn();
+            Assert.Contains("<h2>Roles</h2>", site.Get("/Role/Index"));
+            string name = Site.Unique("role");
+            string list = site.Post("/Role/Add", "Id", "0", "Flag", "1", "Name", name, "Remarks", "first");
+            Assert.Contains("Saved Successfully", list);
+            Assert.Contains(name, list);
+            string id = Database.Query("SELECT Id FROM EmployeeRole WHERE Name = '" + name + "'");
+            string form = site.Get("/Role/Edit/" + id);
+            Assert.Contains("value=\"" + name + "\"", form);
+            Assert.Contains("id=\"Flag\" name=\"Flag\" type=\"hidden\" value=\"2\"", form);
+            site.Post("/Role/Add", "Id", id, "Flag", "2", "Name", name + "x", "Remarks", "second");
+            Assert.Contains(name + "x", site.Get("/Role/List"));
+        }
+
+        [Fact]
+        public void SavedPrivilegesDecideTheMenuOfANewLogin()
+        {
+            Site site = Site.SignedIn();
+            string role = Site.Unique("role");
+            site.Post("/Role/Add", "Id", "0", "Flag", "1", "Name", role);
+            string roleId = Database.Query("SELECT Id FROM EmployeeRole WHERE Name = '" + role + "'");
+            Assert.Contains("Requests", site.Get("/Privilege/List"));
+            string saved = site.Post("/Privilege/Add",
+                "[0].RoleId", roleId, "[0].DocumentId", "11", "[0].CompanyId", "1", "[0].SaasId", "1", "[0].IsView", "true", "[0].IsAdd", "true",
+                "[1].RoleId", roleId, "[1].DocumentId", "20", "[1].CompanyId", "1", "[1].SaasId", "1", "[1].IsView", "false");
+            Assert.Contains("Saved Successfully", saved);
+            Assert.Contains("\"DocumentId\":11,\"DocumentName\":\"Employee\",\"IsAdd\":true,\"IsEdit\":false,\"IsDelete\":false,\"IsView\":true", site.Get("/Privilege/Edit/" + roleId));
+
+            string user = Site.Unique("user");
+            Assert.Contains("Select an employee", site.Get("/Privilege/Management"));
+            site.Post("/Privilege/Management", "EmployeeId", "3", "RoleId", roleId, "UserName", user, "Password", "pw");
+            Assert.Equal("/Privilege/List", site.Path);
+            string again = site.Post("/Privilege/Management", "EmployeeId", "2", "RoleId", roleId, "UserName", user, "Password", "other");
+            Assert.Contains("Saving UnSuccessfull/ Already Exists", again);
+
+            string menu = Site.SignedIn(user, "pw").Get("/Home/Dashboard");
+            Assert.Contains("<a href=\"/Employee/List\">Employees</a>", menu);
+            Assert.DoesNotContain("/Employee/Requests", menu);
+            Assert.DoesNotContain("/Home/Dashboard\">", menu);
+        }
+
+        [Fact]
+        public void PrivilegesBecomeTheXmlThatTheProcedureReads()
+        {
+            string xml = Utilities.ObjectToXMLUnicode(new List<Privilege>
+            {
+                new Privilege { RoleId = 3, DocumentId = 11, IsView = true },
+                new Privilege { RoleId = 3, DocumentId = 20 }
+            });
+            Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfPrivilege", xml);
+            Assert.Contains("<Privilege><CompanyId>0</CompanyId>", xml);
+            Assert.Contains("<RoleId>3</RoleId><MenuId>0</MenuId><DocumentId>11</DocumentId><IsAdd>false</IsAdd><IsEdit>false</IsEdit><IsDelete>false</IsDelete><IsView>true</IsView>", xml);
+            Assert.Contains("<DocumentId>20</DocumentId>", xml);
+        }
+    }
+}
