@@ -142,10 +142,10 @@ namespace IDM_app.Controllers
             dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
             dept.CreatedDate = DateTime.Now;
             dept.IsActive = true;
-            dept.Flag = 2;
+            dept.Flag = (int)CommonModel.FLAG.DELETE;
             DepartmentModel dptModel = new DepartmentModel();
             int res = dptModel.IUDAction(dept);
-            ViewBag.DepartmentList = DepartmentModel.SelectDepartmentList(dept);
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
             return View("List");
         }
         public JsonResult Managers(int Id)
