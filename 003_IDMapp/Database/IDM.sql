@@ -222,12 +222,12 @@ END //
 
 CREATE PROCEDURE EmployeeTypeList(IN CompanyId BIGINT, IN SaasId BIGINT)
 BEGIN
-    SELECT t.Id, t.Name FROM EmployeeType t WHERE t.CompanyId = CompanyId AND t.SaasId = SaasId ORDER BY t.Id;
+    SELECT t.Id, t.Name FROM EmployeeType t WHERE CompanyId IN (0, t.CompanyId) AND SaasId IN (0, t.SaasId) ORDER BY t.Id;
 END //
 
 CREATE PROCEDURE EmployeeSubTypeList(IN CompanyId BIGINT, IN SaasId BIGINT)
 BEGIN
-    SELECT t.Id, t.Name FROM EmployeeSubType t WHERE t.CompanyId = CompanyId AND t.SaasId = SaasId ORDER BY t.Id;
+    SELECT t.Id, t.Name FROM EmployeeSubType t WHERE CompanyId IN (0, t.CompanyId) AND SaasId IN (0, t.SaasId) ORDER BY t.Id;
 END //
 
 CREATE PROCEDURE EntitlementList(IN CompanyId BIGINT, IN SaasId BIGINT)
@@ -249,11 +249,12 @@ BEGIN
     WHERE e.CompanyId = CompanyId AND e.SaasId = SaasId AND e.IsActive = 1 ORDER BY e.Id;
 END //
 
--- The employees of a department, who can be a new employee's manager.
+-- The employees of a department, who can be a new employee's manager. Lists that models ask for without a
+-- company (CompanyId 0) take every company's rows.
 CREATE PROCEDURE ManagerList(IN CompanyId BIGINT, IN SaasId BIGINT, IN DeptId BIGINT)
 BEGIN
     SELECT e.Id, e.FirstName AS Name, e.Id AS ManagerId, e.FirstName AS ManagerName FROM Employee e
-    WHERE e.DeptId = DeptId AND e.CompanyId = CompanyId AND e.SaasId = SaasId AND e.IsActive = 1 ORDER BY e.Id;
+    WHERE e.DeptId = DeptId AND CompanyId IN (0, e.CompanyId) AND SaasId IN (0, e.SaasId) AND e.IsActive = 1 ORDER BY e.Id;
 END //
 
 -- By CPR number when one is given, else by Id.

@@ -3,9 +3,12 @@ using Newtonsoft.Json;
 using Project.Web.Configuration.Manager.Common;
 using Project.Web.Domain.Entities;
 using System;
+using System.Configuration;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Security;
 
 namespace IDM_app.Models
@@ -80,12 +83,14 @@ namespace IDM_app.Models
 
         public static void SendEmail(string to, string subject, string body, string signature)
         {
-            using (MailMessage mail = new MailMessage())
+            // Web.config's smtp settings, applied here too: Mono's SmtpClient reads only the network ones
+            SmtpSection settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+            using (MailMessage mail = new MailMessage(settings.From, to, subject, body + signature))
             using (SmtpClient smtp = new SmtpClient())
             {
-                mail.To.Add(to);
-                mail.Subject = subject;
-                mail.Body = body + signature;
+                smtp.DeliveryMethod = settings.DeliveryMethod;
+                if (settings.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                    smtp.PickupDirectoryLocation = HostingEnvironment.MapPath(settings.SpecifiedPickupDirectory.PickupDirectoryLocation);
                 mail.IsBodyHtml = true;
                 smtp.Send(mail);
             }
