@@ -435,7 +435,7 @@ namespace IDM_app.Controllers
                     activeDirectoryModel.CreateNewUser(emp, activeDirectorySettings);
                     EmailDetails itSupport_template = ListEmailDetails.Where(x => x.TemplateName == "IT Support Team").FirstOrDefault();
 
-                    string body = EmailUserRegistrationModel.ITSupportTemplate(employee, itSupport_template);
+                    string body = EmailUserRegistrationModel.ITSupportTemplate(emp, itSupport_template);
                     string Signature = "";
 
                 }

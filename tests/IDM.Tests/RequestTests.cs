@@ -1,0 +1,114 @@
+using System;
+using System.Web;
+using Project.Web.Configuration.ActiveDirectory;
+using Project.Web.Domain.Entities;
+using Xunit;
+
+namespace IDM.Tests
+{
+    public class RequestTests
+    {
+        [Fact]
+        public void ApprovalCreatesTheAccountAndConfirmedTerminationRemovesIt()
+        {
+            Site site = Site.SignedIn();
+            string name = Site.Unique("New");
+            string cpr = new Random().Next(500000000, 599999999).ToString();
+            EmployeeTests.AddEmployee(site, name, "1", cpr);
+            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
+            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed", site.Get("/Employee/Requests"));
+
+            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed");
+            Assert.Equal("2", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
+            string account = DirectoryStandIn.Search("(sAMAccountName=" + name + ")");
+            Assert.Contains("dn: cn=" + name + ",ou=IT,dc=company,dc=local", account);
+            Assert.Contains("manager: cn=Imran,ou=IT,dc=company,dc=local", account);
+            Assert.Contains("mail: " + name + "@company.local", account);
+            Assert.Contains(">" + name + " (", site.Get("/ActiveDirectory/OUUsers?Id=" + HttpUtility.UrlEncode("OU=IT,DC=company,DC=local")));
+            Assert.Contains(">Imran (", site.Get("/ActiveDirectory/OUManager?Id=" + HttpUtility.UrlEncode("OU=IT,DC=company,DC=local")));
+
+            string form = site.Post("/Employee/Termination", "Id", "0", "CprNo", cpr, "submit", "Search");
+            Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"" + id + "\" />", form);
+            site.Post("/Employee/Termination", "Id", id, "CprNo", cpr, "Remarks", "leaving", "submit", "Save");
+            Assert.Equal("/Employee/List", site.Path);
+            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed", site.Get("/Employee/Requests"));
+
+            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed");
+            Assert.Equal("5", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
+            Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
+        }
+
+        [Fact]
+        public void TerminationSearchByAnUnknownCprLeavesTheFormAsItWas()
+        {
+            Site site = Site.SignedIn();
+            string form = site.Post("/Employee/Termination", "Id", "0", "CprNo", "123", "submit", "Search");
+            Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"0\" />", form);
+            Assert.Contains("<dt>Name</dt><dd>  </dd>", form);
+            Assert.Contains("<dt>Name</dt><dd>Hana  Saleh</dd>", site.Get("/EmployeeTermination?Id=2"));
+        }
+
+        [Fact]
+        public void RejectedOnboardingLeavesTheDirectoryAlone()
+        {
+            Site site = Site.SignedIn();
+            string name = Site.Unique("Rej");
+            string cpr = new Random().Next(600000000, 699999999).ToString();
+            EmployeeTests.AddEmployee(site, name, "1", cpr);
+            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
+            Assert.DoesNotContain("/Employee/ApprovalOrRejectOrDelete/" + id + "?", site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalReject"));
+            Assert.Equal("1", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
+            Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
+        }
+
+        [Fact]
+        public void ConfirmedDepartmentChangeMovesTheEmployee()
+        {
+            Site site = Site.SignedIn();
+            string name = Site.Unique("Move");
+            string cpr = new Random().Next(700000000, 799999999).ToString();
+            EmployeeTests.AddEmployee(site, name, "3", cpr);
+            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
+            Assert.Contains("<option selected=\"selected\" value=\"" + id + "\">", site.Get("/Employee/EmployeeDepartmentChange/" + id));
+            site.Post("/Employee/DepartmentChange", "Id", id, "DeptId", "4", "FromDate", "2026-12-20", "Remarks", "move");
+            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed", site.Get("/Employee/Requests"));
+            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed");
+            Assert.Equal("4\t12", Database.Query("SELECT DeptId, ApprovalStatusId FROM Employee WHERE Id = " + id));
+            Assert.Equal("12", Database.Query("SELECT ApprovalStatusId FROM DepartmentChange WHERE EmployeeId = " + id));
+        }
+
+        [Fact]
+        public void DelegationIsSavedAndListed()
+        {
+            Site site = Site.SignedIn();
+            Assert.Contains("name=\"DelegatedEmployeeId\"", site.Get("/Delegation/Add"));
+            string remarks = Site.Unique("leave");
+            site.Post("/Delegation/Add", "EmployeeId", "2", "DelegatedEmployeeId", "3", "RoleId", "2",
+                "DelegatedFrom", "2026-12-11", "DelegatedTo", "2026-12-20", "Remarks", remarks);
+            Assert.Contains("<td>Hana</td><td>Imran</td>", site.Get("/Delegation/List"));
+            Assert.Contains(remarks, site.Get("/Delegation/List"));
+        }
+
+        [Fact]
+        public void UtilitiesByPrincipalCreatesTheAccountAndManagesGroupMembers()
+        {
+            DirectoryStandIn.Delete("cn=TestAlmoujinner,ou=HR,dc=company,dc=local");
+            ActiveDirectorySettings settings = new ActiveDirectorySettings
+            {
+                ServerName = "127.0.0.1:3890", ADUser = "cn=admin,dc=company,dc=local", ADUserPassword = "secret"
+            };
+            UtilitiesByPrincipal.CreateUser(settings, new Employee { DistinguishedName = "OU=HR,DC=company,DC=local" });
+            string account = DirectoryStandIn.Search("(sAMAccountName=TestAlmoujinner)");
+            Assert.Contains("dn: cn=TestAlmoujinner,ou=HR,dc=company,dc=local", account);
+            Assert.Contains("employeeID: R456", account);
+            Assert.Contains("pwdLastSet: 0", account);
+            Assert.Contains("userAccountControl: 66112", account);
+
+            UtilitiesByPrincipal utilities = new UtilitiesByPrincipal();
+            utilities.AddUserToGroup("TestAlmoujinner", "Staff");
+            Assert.Contains("member: cn=TestAlmoujinner,ou=HR,dc=company,dc=local", DirectoryStandIn.Search("(cn=Staff)", "member"));
+            utilities.RemoveUserFromGroup("TestAlmoujinner", "Staff");
+            Assert.DoesNotContain("TestAlmoujinner", DirectoryStandIn.Search("(cn=Staff)", "member"));
+        }
+    }
+}
