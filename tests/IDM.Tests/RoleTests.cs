@@ -25,6 +25,14 @@ namespace IDM.Tests
         }
 
         [Fact]
+        public void HrAreaRouteReachesTheRoles()
+        {
+            Site site = Site.SignedIn();
+            Assert.Contains("<td>Administrator</td>", site.Get("/HR/Role/List"));
+            Assert.Contains("<h2>Roles</h2>", site.Get("/HR/Role"));
+        }
+
+        [Fact]
         public void SavedPrivilegesDecideTheMenuOfANewLogin()
         {
             Site site = Site.SignedIn();

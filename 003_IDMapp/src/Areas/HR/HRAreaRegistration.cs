@@ -17,7 +17,8 @@ namespace IDM_app.Areas.HR
             context.MapRoute(
                 "HR_default",
                 "HR/{controller}/{action}/{id}",
-                new { action = "Index", id = UrlParameter.Optional }
+                new { action = "Index", id = UrlParameter.Optional },
+                new[] { "IDM_app.Controllers" }
             );
         }
     }
