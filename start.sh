@@ -15,17 +15,18 @@ mariadb -e "DROP DATABASE IF EXISTS dbo; CREATE DATABASE dbo CHARACTER SET utf8m
     GRANT ALL ON dbo.* TO 'idm'@'localhost'; GRANT ALL ON dbo.* TO 'idm'@'127.0.0.1';"
 mariadb dbo < "$root/003_IDMapp/Database/IDM.sql"
 
-# OpenLDAP (Active Directory's stand-in)
-[ -f "$run/slapd.pid" ] && kill "$(cat "$run/slapd.pid")" 2>/dev/null && sleep 1 || true
+# OpenLDAP (Active Directory's stand-in), on the host and port that Web.config's ServerName names
+ldap="ldap://$(sed -n 's/.*key="ServerName" value="\([^"]*\)".*/\1/p' "$root/003_IDMapp/src/Web.config")"
+pkill -f -- "-h $ldap/" && sleep 1 || true
 rm -rf "$run/ldap" && mkdir -p "$run/ldap"
 sed -e "s|@RUN@|$run|g" -e "s|@STUBS@|$root/stubs/slapd|g" "$root/stubs/slapd/slapd.conf" > "$run/slapd.conf"
-slapd -f "$run/slapd.conf" -h ldap://127.0.0.1:3890/
-for i in $(seq 30); do ldapsearch -x -H ldap://127.0.0.1:3890 -b '' -s base >/dev/null 2>&1 && break; sleep 1; done
-ldapadd -x -H ldap://127.0.0.1:3890 -D cn=admin,dc=company,dc=local -w secret -f "$root/stubs/slapd/base.ldif" >/dev/null
+slapd -f "$run/slapd.conf" -h "$ldap/"
+for i in $(seq 30); do ldapsearch -x -H "$ldap" -b '' -s base >/dev/null 2>&1 && break; sleep 1; done
+ldapadd -x -H "$ldap" -D cn=admin,dc=company,dc=local -w secret -f "$root/stubs/slapd/base.ldif" >/dev/null
 
 # The web application (IIS's stand-in: fastcgi-mono-server4 behind nginx)
 pkill -f fastcgi-mono-server4 || true
-[ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
+pkill -f conf/nginx.conf || true
 sleep 1
 mkdir -p "$root/003_IDMapp/src/App_Data/Mail"
 (cd "$root/003_IDMapp/src" && exec fastcgi-mono-server4 --applications=/:"$root/003_IDMapp/src" \
