@@ -1,4 +1,4 @@
-using System.Web;
+using System;
 using Xunit;
 
 namespace IDM.Tests
@@ -17,7 +17,7 @@ namespace IDM.Tests
             Assert.Contains(name, list);
             string ou = "OU=" + name + ",OU=IT,DC=company,DC=local";
             Assert.Equal(ou, Database.Query("SELECT OUPath FROM Department WHERE Name = '" + name + "'"));
-            Assert.Contains(">" + name + "</a>", site.Get("/ActiveDirectory/SubOUs?Id=" + HttpUtility.UrlEncode("OU=IT,DC=company,DC=local")));
+            Assert.Contains(">" + name + "</a>", site.Get("/ActiveDirectory/SubOUs?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
 
             string id = Database.Query("SELECT Id FROM Department WHERE Name = '" + name + "'");
             Assert.Contains("value=\"" + name + "\"", site.Get("/Department/Edit/" + id));
@@ -45,8 +45,8 @@ namespace IDM.Tests
             string index = site.Get("/ActiveDirectory/Index");
             Assert.Contains(">HR</a>", index);
             Assert.Contains("SubOUs?Id=ou%3dFinance%2cdc%3dcompany%2cdc%3dlocal", index);
-            Assert.Contains("<h3>Users</h3>", site.Get("/ActiveDirectory/OUUsers?Id=" + HttpUtility.UrlEncode("OU=HR,DC=company,DC=local")));
-            Assert.Contains("<h3>Managers</h3>", site.Get("/ActiveDirectory/OUManager?Id=" + HttpUtility.UrlEncode("OU=HR,DC=company,DC=local")));
+            Assert.Contains("<h3>Users</h3>", site.Get("/ActiveDirectory/OUUsers?Id=" + Uri.EscapeDataString("OU=HR,DC=company,DC=local")));
+            Assert.Contains("<h3>Managers</h3>", site.Get("/ActiveDirectory/OUManager?Id=" + Uri.EscapeDataString("OU=HR,DC=company,DC=local")));
             Assert.Contains("<h2>Organizational unit</h2>", site.Get("/ActiveDirectory/EditOU"));
             Assert.Contains("<h2>Add a user</h2>", site.Get("/ActiveDirectory/AddUser"));
             site.Get("/ActiveDirectory/AddOU");

@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using Project.Web.Configuration.ActiveDirectory;
 using Project.Web.Domain.Entities;
 using Xunit;
@@ -24,8 +23,8 @@ namespace IDM.Tests
             Assert.Contains("dn: cn=" + name + ",ou=IT,dc=company,dc=local", account);
             Assert.Contains("manager: cn=Imran,ou=IT,dc=company,dc=local", account);
             Assert.Contains("mail: " + name + "@company.local", account);
-            Assert.Contains(">" + name + " (", site.Get("/ActiveDirectory/OUUsers?Id=" + HttpUtility.UrlEncode("OU=IT,DC=company,DC=local")));
-            Assert.Contains(">Imran (", site.Get("/ActiveDirectory/OUManager?Id=" + HttpUtility.UrlEncode("OU=IT,DC=company,DC=local")));
+            Assert.Contains(">" + name + " (", site.Get("/ActiveDirectory/OUUsers?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
+            Assert.Contains(">Imran (", site.Get("/ActiveDirectory/OUManager?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
 
             string form = site.Post("/Employee/Termination", "Id", "0", "CprNo", cpr, "submit", "Search");
             Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"" + id + "\" />", form);
