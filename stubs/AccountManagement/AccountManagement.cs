@@ -7,7 +7,7 @@ using System.Configuration;
 
 namespace System.DirectoryServices.AccountManagement
 {
-    public enum ContextType { Machine, Domain, ApplicationDirectory }
+    public enum ContextType { Domain }
 
     public enum IdentityType { SamAccountName }
 

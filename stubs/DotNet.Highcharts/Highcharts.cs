@@ -56,8 +56,8 @@ namespace DotNet.Highcharts
 
 namespace DotNet.Highcharts.Enums
 {
-    public enum ChartTypes { Line, Spline, Area, Column, Bar, Pie }
-    public enum AxisTypes { Linear, Logarithmic, Datetime, Category }
+    public enum ChartTypes { Column }
+    public enum AxisTypes { Category }
 }
 
 namespace DotNet.Highcharts.Helpers
