@@ -7,6 +7,15 @@ root=$(cd "$(dirname "$0")" && pwd)
 run="$root/.run"
 mkdir -p "$run/tmp"
 
+# Stops what an earlier start.sh started, by the process id it kept in .run/NAME.pid
+stop() {
+    local pid
+    pid=$(cat "$run/$1.pid" 2>/dev/null) || return 0
+    kill "$pid" 2>/dev/null || true
+    for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    rm -f "$run/$1.pid"
+}
+
 # MariaDB (SQL Server's stand-in)
 service mariadb start > /dev/null 2>&1 < /dev/null
 for i in $(seq 60); do mariadb -e 'SELECT 1' >/dev/null 2>&1 && break; sleep 1; done
@@ -17,7 +26,7 @@ mariadb dbo < "$root/003_IDMapp/Database/IDM.sql"
 
 # OpenLDAP (Active Directory's stand-in), on the host and port that Web.config's ServerName names
 ldap="ldap://$(sed -n 's/.*key="ServerName" value="\([^"]*\)".*/\1/p' "$root/003_IDMapp/src/Web.config")"
-pkill -f -- "-h $ldap/" && sleep 1 || true
+stop slapd
 rm -rf "$run/ldap" && mkdir -p "$run/ldap"
 sed -e "s|@RUN@|$run|g" -e "s|@STUBS@|$root/stubs/slapd|g" "$root/stubs/slapd/slapd.conf" > "$run/slapd.conf"
 slapd -f "$run/slapd.conf" -h "$ldap/"
@@ -25,12 +34,12 @@ for i in $(seq 30); do ldapsearch -x -H "$ldap" -b '' -s base >/dev/null 2>&1 &&
 ldapadd -x -H "$ldap" -D cn=admin,dc=company,dc=local -w secret -f "$root/stubs/slapd/base.ldif" >/dev/null
 
 # The web application (IIS's stand-in: fastcgi-mono-server4 behind nginx)
-pkill -f fastcgi-mono-server4 || true
-pkill -f conf/nginx.conf || true
-sleep 1
+stop fastcgi
+stop nginx
 mkdir -p "$root/003_IDMapp/src/App_Data/Mail"
 (cd "$root/003_IDMapp/src" && exec fastcgi-mono-server4 --applications=/:"$root/003_IDMapp/src" \
     --socket=tcp:127.0.0.1:9000) > "$run/fastcgi.log" 2>&1 < /dev/null &
+echo $! > "$run/fastcgi.pid"
 nginx -p "$run/" -c "$root/conf/nginx.conf"
 for i in $(seq 120); do
     code=$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:8080/Home/Login || true)

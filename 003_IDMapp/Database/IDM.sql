@@ -277,7 +277,7 @@ BEGIN
 END //
 
 -- Flag 1 insert, 2 update, 3 delete, 5 approval (a confirmed or rejected department change settles the pending one).
--- OutputEmployeeId is the number of employees written: 1 on success.
+-- OutputEmployeeId is the new employee's id on insert, else the number of employees written: 1 on success.
 CREATE PROCEDURE IUDEmployee(OUT OutputEmployeeId BIGINT, IN Id BIGINT, IN FirstName VARCHAR(100), IN MiddleName VARCHAR(100),
     IN LastName VARCHAR(100), IN TypeId BIGINT, IN SubtypeId BIGINT, IN JoiningDate DATETIME, IN TerminationDate DATETIME,
     IN Period VARCHAR(50), IN ManagerId BIGINT, IN DeptId BIGINT, IN RoleId BIGINT, IN Mobile VARCHAR(20), IN Phone VARCHAR(20),
@@ -296,7 +296,7 @@ BEGIN
             ManagerId, DeptId, RoleId, Mobile, Phone, CprNo, Email, FileShareComments, FileShareApprove, FileShareDeny, StatusId,
             WebSiteAccess, Facebook, Twitter, Youtube, HrSubmitter, Remarks, ApprovalStatusId, CompanyId, SaasId, Createdby,
             NOW(), IsActive);
-        SET OutputEmployeeId = ROW_COUNT();
+        SET OutputEmployeeId = LAST_INSERT_ID();
     ELSEIF Flag = 2 THEN
         UPDATE Employee e SET e.FirstName = FirstName, e.MiddleName = MiddleName, e.LastName = LastName, e.TypeId = TypeId,
             e.SubTypeId = SubtypeId, e.JoiningDate = COALESCE(JoiningDate, e.JoiningDate), e.ManagerId = ManagerId,

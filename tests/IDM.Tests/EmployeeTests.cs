@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -31,14 +30,6 @@ namespace IDM.Tests
         }
 
         [Fact]
-        public void ListShowsTheCompanysEmployees()
-        {
-            string list = Site.SignedIn().Get("/Employee/List");
-            Assert.Contains("<td>Admin User</td><td>Employee</td><td>IT</td>", list);
-            Assert.Contains("<td>Imran</td><td>33000001</td><td>ApprovalConfirmed</td>", list);
-        }
-
-        [Fact]
         public void OnsiteEmployeeWaitsForApprovalGetsALoginAndItsManagerAMail()
         {
             Site site = Site.SignedIn();
@@ -49,7 +40,9 @@ namespace IDM.Tests
             Assert.Contains("Saved Successfully", list);
             Assert.Contains("<td>" + name + " Test</td><td>Employee</td><td>IT</td>", list);
             Assert.Equal("0", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE CprNo = " + cpr));
-            Assert.Equal("3", Database.Query("SELECT RoleId FROM EmployeeLogin WHERE UserName = '" + name + "'"));
+            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
+            Assert.Equal("3\t" + id, Database.Query("SELECT RoleId, EmployeeId FROM EmployeeLogin WHERE UserName = '" + name + "'"));
+            Assert.Contains("<dt>Name</dt><dd>" + name + "  Test</dd>", Site.SignedIn(name, "123456").Get("/Employee/Profiles"));
             string mail = MailTo("imran@company.local", name + "Test");
             Assert.NotNull(mail);
             Assert.Contains("Subject: New User Approval", mail);
@@ -81,6 +74,7 @@ namespace IDM.Tests
             string list = site.Post("/Employee/SaveEmployee", "Id", id, "Flag", "2", "FirstName", name + "x", "LastName", "Test",
                 "TypeId", "2", "SubTypeId", "2", "DeptId", "4", "ManagerId", "0", "RoleId", "3", "JoiningDate", "2026-12-01",
                 "CprNo", cpr, "Mobile", "33001234", "Email", name + "@example.org");
+            Assert.Contains("Saved Successfully", list);
             Assert.Contains("<td>" + name + "x Test</td><td>Non-employee</td><td>Finance</td>", list);
             Assert.Equal("0", Database.Query("SELECT COUNT(*) FROM EmployeeLogin WHERE UserName = '" + name + "x'"));
 

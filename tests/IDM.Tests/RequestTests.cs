@@ -8,7 +8,7 @@ namespace IDM.Tests
     public class RequestTests
     {
         [Fact]
-        public void ApprovalCreatesTheAccountAndConfirmedTerminationRemovesIt()
+        public void ApprovalCreatesTheAccountAndTerminationAfterADepartmentChangeRemovesIt()
         {
             Site site = Site.SignedIn();
             string name = Site.Unique("New");
@@ -25,6 +25,13 @@ namespace IDM.Tests
             Assert.Contains("mail: " + name + "@company.local", account);
             Assert.Contains(">" + name + " (", site.Get("/ActiveDirectory/OUUsers?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
             Assert.Contains(">Imran (", site.Get("/ActiveDirectory/OUManager?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
+
+            Assert.Contains("<option selected=\"selected\" value=\"" + id + "\">", site.Get("/Employee/EmployeeDepartmentChange/" + id));
+            site.Post("/Employee/DepartmentChange", "Id", id, "DeptId", "4", "FromDate", "2026-12-20", "Remarks", "move");
+            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed", site.Get("/Employee/Requests"));
+            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed");
+            Assert.Equal("4\t12", Database.Query("SELECT DeptId, ApprovalStatusId FROM Employee WHERE Id = " + id));
+            Assert.Equal("12", Database.Query("SELECT ApprovalStatusId FROM DepartmentChange WHERE EmployeeId = " + id));
 
             string form = site.Post("/Employee/Termination", "Id", "0", "CprNo", cpr, "submit", "Search");
             Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"" + id + "\" />", form);
@@ -58,22 +65,6 @@ namespace IDM.Tests
             Assert.DoesNotContain("/Employee/ApprovalOrRejectOrDelete/" + id + "?", site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalReject"));
             Assert.Equal("1", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
             Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
-        }
-
-        [Fact]
-        public void ConfirmedDepartmentChangeMovesTheEmployee()
-        {
-            Site site = Site.SignedIn();
-            string name = Site.Unique("Move");
-            string cpr = new Random().Next(700000000, 799999999).ToString();
-            EmployeeTests.AddEmployee(site, name, "3", cpr);
-            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
-            Assert.Contains("<option selected=\"selected\" value=\"" + id + "\">", site.Get("/Employee/EmployeeDepartmentChange/" + id));
-            site.Post("/Employee/DepartmentChange", "Id", id, "DeptId", "4", "FromDate", "2026-12-20", "Remarks", "move");
-            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed", site.Get("/Employee/Requests"));
-            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed");
-            Assert.Equal("4\t12", Database.Query("SELECT DeptId, ApprovalStatusId FROM Employee WHERE Id = " + id));
-            Assert.Equal("12", Database.Query("SELECT ApprovalStatusId FROM DepartmentChange WHERE EmployeeId = " + id));
         }
 
         [Fact]

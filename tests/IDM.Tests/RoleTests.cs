@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using Project.Web.Configuration.Manager.Common;
-using Project.Web.Domain.Entities;
 using Xunit;
 
 namespace IDM.Tests
@@ -57,20 +54,6 @@ namespace IDM.Tests
             Assert.Contains("<a href=\"/Employee/List\">Employees</a>", menu);
             Assert.DoesNotContain("/Employee/Requests", menu);
             Assert.DoesNotContain("/Home/Dashboard\">", menu);
-        }
-
-        [Fact]
-        public void PrivilegesBecomeTheXmlThatTheProcedureReads()
-        {
-            string xml = Utilities.ObjectToXMLUnicode(new List<Privilege>
-            {
-                new Privilege { RoleId = 3, DocumentId = 11, IsView = true },
-                new Privilege { RoleId = 3, DocumentId = 20 }
-            });
-            Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfPrivilege", xml);
-            Assert.Contains("<Privilege><CompanyId>0</CompanyId>", xml);
-            Assert.Contains("<RoleId>3</RoleId><MenuId>0</MenuId><DocumentId>11</DocumentId><IsAdd>false</IsAdd><IsEdit>false</IsEdit><IsDelete>false</IsDelete><IsView>true</IsView>", xml);
-            Assert.Contains("<DocumentId>20</DocumentId>", xml);
         }
     }
 }

@@ -129,10 +129,10 @@ namespace IDM_app.Controllers
                 }
 
                
-                if (EmployeeId == (long)Status.Successfull && employee.Flag!= (int)FLAG.UPDATE)
+                if (EmployeeId > 0)
                 {
    
-                    if (employee.ApprovalStatusId == ((long)Status.PendingApproval))
+                    if (employee.Flag != (int)FLAG.UPDATE && employee.ApprovalStatusId == ((long)Status.PendingApproval))
                     {
                         EmailSubject emailSubject = new EmailSubject();
                         emailSubject.ApprovalStatusId = employee.ApprovalStatusId;

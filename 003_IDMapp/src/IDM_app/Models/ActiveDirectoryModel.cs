@@ -123,9 +123,11 @@ namespace IDM_app.Models
 
         public void DeleteUser(Employee employee, ActiveDirectorySettings settings)
         {
-            using (DirectoryEntry ou = Entry(settings, employee.DistinguishedName))
+            using (DirectoryEntry root = Entry(settings, settings.LDAPRoot))
+            using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=user)(sAMAccountName=" + employee.FirstName + "))"))
+            using (DirectoryEntry user = searcher.FindOne().GetDirectoryEntry())
             {
-                ou.Children.Remove(ou.Children.Find("CN=" + employee.FirstName, "user"));
+                user.DeleteTree();
             }
         }
 
