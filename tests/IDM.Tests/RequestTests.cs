@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using Project.Web.Configuration.ActiveDirectory;
 using Project.Web.Domain.Entities;
 using Xunit;
@@ -42,6 +43,15 @@ namespace IDM.Tests
             site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed");
             Assert.Equal("5", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
             Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
+
+            string contractorCpr = new Random().Next(700000000, 799999999).ToString();
+            EmployeeTests.AddEmployee(site, Site.Unique("Con"), "4", contractorCpr);
+            string contractor = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + contractorCpr);
+            site.Post("/Employee/Termination", "Id", contractor, "CprNo", contractorCpr, "Remarks", "leaving", "submit", "Save");
+            Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + contractor + "?Id2=TerminationConfirmed", site.Get("/Employee/Requests"));
+            Assert.Contains("<h2>Requests</h2>", site.Get("/Employee/ApprovalOrRejectOrDelete/" + contractor + "?Id2=TerminationConfirmed"));
+            Assert.Equal(HttpStatusCode.OK, site.Response.StatusCode);
+            Assert.Equal("5", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + contractor));
         }
 
         [Fact]

@@ -125,9 +125,11 @@ namespace IDM_app.Models
         {
             using (DirectoryEntry root = Entry(settings, settings.LDAPRoot))
             using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=user)(sAMAccountName=" + employee.FirstName + "))"))
-            using (DirectoryEntry user = searcher.FindOne().GetDirectoryEntry())
             {
-                user.DeleteTree();
+                foreach (SearchResult result in searcher.FindAll())
+                {
+                    result.GetDirectoryEntry().DeleteTree();
+                }
             }
         }
 
