@@ -27,6 +27,7 @@ namespace System.DirectoryServices.AccountManagement
                 throw new PrincipalServerDownException("The server could not be contacted: " + name);
             string path = container.StartsWith("LDAP://", StringComparison.OrdinalIgnoreCase) ? container : "LDAP://" + name + "/" + container;
             Container = new DirectoryEntry(path, userName, password, AuthenticationTypes.None);
+            Container.RefreshCache(); // binds now, so that an unreachable server or wrong credentials fail here
         }
 
         internal DirectoryEntry Find(string filter)
@@ -46,7 +47,7 @@ namespace System.DirectoryServices.AccountManagement
         public PrincipalServerDownException(string message) : base(message) { }
     }
 
-    public class UserPrincipal
+    public class UserPrincipal : IDisposable
     {
         const int NormalAccount = 0x200, AccountDisabled = 0x2, PasswordCantChange = 0x40, DontExpirePassword = 0x10000;
         readonly PrincipalContext context;
@@ -95,6 +96,10 @@ namespace System.DirectoryServices.AccountManagement
                 | (UserCannotChangePassword ? PasswordCantChange : 0) | (PasswordNeverExpires ? DontExpirePassword : 0);
             user.Properties["userAccountControl"].Value = control.ToString();
             user.CommitChanges();
+        }
+
+        public void Dispose()
+        {
         }
 
         static void Set(DirectoryEntry entry, string attribute, string value)

@@ -2,17 +2,12 @@ using System.Diagnostics;
 
 namespace IDM.Tests
 {
-    // Reads and clears entries of the directory stand-in (OpenLDAP) that start.sh runs.
+    // Reads entries of the directory stand-in (OpenLDAP) that start.sh runs.
     public static class DirectoryStandIn
     {
         public static string Search(string filter, params string[] attributes)
         {
             return Run("ldapsearch", "-LLL -b dc=company,dc=local \"" + filter + "\" " + string.Join(" ", attributes));
-        }
-
-        public static void Delete(string dn)
-        {
-            Run("ldapdelete", "\"" + dn + "\"");
         }
 
         static string Run(string tool, string arguments)

@@ -90,25 +90,33 @@ namespace IDM.Tests
         }
 
         [Fact]
-        public void UtilitiesByPrincipalCreatesTheAccountAndManagesGroupMembers()
+        public void UtilitiesByPrincipalCreatesTheEmployeesAccountAndManagesGroupMembers()
         {
-            DirectoryStandIn.Delete("cn=TestAlmoujinner,ou=HR,dc=company,dc=local");
             ActiveDirectorySettings settings = new ActiveDirectorySettings
             {
                 ServerName = "127.0.0.1:3890", ADUser = "cn=admin,dc=company,dc=local", ADUserPassword = "secret"
             };
-            UtilitiesByPrincipal.CreateUser(settings, new Employee { DistinguishedName = "OU=HR,DC=company,DC=local" });
-            string account = DirectoryStandIn.Search("(sAMAccountName=TestAlmoujinner)");
-            Assert.Contains("dn: cn=TestAlmoujinner,ou=HR,dc=company,dc=local", account);
-            Assert.Contains("employeeID: R456", account);
+            string first = Site.Unique("Pri"), second = Site.Unique("Pri");
+            UtilitiesByPrincipal.CreateUser(settings, new Employee { Id = 41, FirstName = first, LastName = "Test", Email = first + "@company.local", DistinguishedName = "OU=HR,DC=company,DC=local" });
+            UtilitiesByPrincipal.CreateUser(settings, new Employee { Id = 42, FirstName = second, LastName = "Test", Email = second + "@company.local", DistinguishedName = "OU=HR,DC=company,DC=local" });
+            string account = DirectoryStandIn.Search("(sAMAccountName=" + first + ")", "*", "userPassword");
+            Assert.Contains("dn: cn=" + first + ",ou=HR,dc=company,dc=local", account);
+            Assert.Contains("mail: " + first + "@company.local", account);
+            Assert.Contains("employeeID: 41", account);
             Assert.Contains("pwdLastSet: 0", account);
-            Assert.Contains("userAccountControl: 66112", account);
+            Assert.Contains("userAccountControl: 66048", account);
+            string password = account.Substring(account.IndexOf("userPassword", StringComparison.Ordinal)).Split('\n')[0];
+            Assert.DoesNotContain(password, DirectoryStandIn.Search("(sAMAccountName=" + second + ")", "userPassword"));
+
+            settings.ADUserPassword = "wrong";
+            Exception error = Assert.ThrowsAny<Exception>(() => UtilitiesByPrincipal.CreateUser(settings, new Employee { FirstName = Site.Unique("Pri"), DistinguishedName = "OU=HR,DC=company,DC=local" }));
+            Assert.StartsWith("Failed to create PrincipalContext", error.Message);
 
             UtilitiesByPrincipal utilities = new UtilitiesByPrincipal();
-            utilities.AddUserToGroup("TestAlmoujinner", "Staff");
-            Assert.Contains("member: cn=TestAlmoujinner,ou=HR,dc=company,dc=local", DirectoryStandIn.Search("(cn=Staff)", "member"));
-            utilities.RemoveUserFromGroup("TestAlmoujinner", "Staff");
-            Assert.DoesNotContain("TestAlmoujinner", DirectoryStandIn.Search("(cn=Staff)", "member"));
+            utilities.AddUserToGroup(first, "Staff");
+            Assert.Contains("member: cn=" + first + ",ou=HR,dc=company,dc=local", DirectoryStandIn.Search("(cn=Staff)", "member"));
+            utilities.RemoveUserFromGroup(first, "Staff");
+            Assert.DoesNotContain(first, DirectoryStandIn.Search("(cn=Staff)", "member"));
         }
     }
 }

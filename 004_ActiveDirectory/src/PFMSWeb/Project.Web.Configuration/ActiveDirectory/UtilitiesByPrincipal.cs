@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Linq;
+using System.Security.Cryptography;
 
 namespace Project.Web.Configuration.ActiveDirectory
 {
@@ -18,7 +19,7 @@ namespace Project.Web.Configuration.ActiveDirectory
                 string pwd = activeDirectorySettings.ADUserPassword;
                 string domainName = activeDirectorySettings.ServerName;
                 string serverIpAddress = activeDirectorySettings.ServerName;
-                string connString = "LDAP://" + serverIpAddress + "/" + employee.DistinguishedName;
+                string connString = employee.DistinguishedName;
                 try
                 {
                     pContext = new PrincipalContext(ContextType.Domain, domainName, connString, userName, pwd);
@@ -32,27 +33,32 @@ namespace Project.Web.Configuration.ActiveDirectory
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                return null;
+                throw;
             }
         }
         public static void CreateUser(ActiveDirectorySettings activeDirectorySettings, Employee employee)
         {
-            PrincipalContext pContext = EnableADUserUsingUserPrincipal(activeDirectorySettings, employee);
-            UserPrincipal userPrincipal1 = new UserPrincipal(pContext);
-            userPrincipal1.SamAccountName = "TestAlmoujinner";
-            userPrincipal1.Surname = "Sur Name";
-            userPrincipal1.GivenName = "First Name";
-            userPrincipal1.VoiceTelephoneNumber = "1234567890";
-            userPrincipal1.EmailAddress = "firstname.surname@rennovia.example";
-            userPrincipal1.EmployeeId = "R456";
-            string userpassword = "pass@word1";
+            using PrincipalContext pContext = EnableADUserUsingUserPrincipal(activeDirectorySettings, employee);
+            using UserPrincipal userPrincipal1 = new UserPrincipal(pContext);
+            userPrincipal1.SamAccountName = employee.FirstName;
+            userPrincipal1.Surname = employee.LastName;
+            userPrincipal1.GivenName = employee.FirstName;
+            userPrincipal1.VoiceTelephoneNumber = employee.Phone;
+            userPrincipal1.EmailAddress = employee.Email;
+            userPrincipal1.EmployeeId = Convert.ToString(employee.Id);
+            byte[] passwordBytes = new byte[12];
+            using (RandomNumberGenerator random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(passwordBytes);
+            }
+            string userpassword = Convert.ToBase64String(passwordBytes);
 
 
             userPrincipal1.SetPassword(userpassword);//Make sure you either include this, or assign a value to property userPrincipal1.PasswordNotRequired = true, so that you can create a user account with no password
                                                      //Otherwise you will get the following error message: {"The server does not meet the password policy requirements. (Exception from HRESULT: 0x800708C5)"}
             userPrincipal1.ExpirePasswordNow();//Force the user to change password on first login
             userPrincipal1.UserCannotChangePassword = false;
-            userPrincipal1.UserCannotChangePassword = true; userPrincipal1.PasswordNeverExpires = true;      //Optional. If you want to make sure to have a password that never expires
+            userPrincipal1.PasswordNeverExpires = true;      //Optional. If you want to make sure to have a password that never expires
 
             userPrincipal1.Enabled = true;
             userPrincipal1.Save();
@@ -73,7 +79,9 @@ namespace Project.Web.Configuration.ActiveDirectory
                 }
             }
             catch (System.DirectoryServices.DirectoryServicesCOMException)
-            { }
+            {
+                throw;
+            }
         }
         public void RemoveUserFromGroup(string userId, string groupName)
         {
@@ -88,7 +96,9 @@ namespace Project.Web.Configuration.ActiveDirectory
                 }
             }
             catch (System.DirectoryServices.DirectoryServicesCOMException)
-            { }
+            {
+                throw;
+            }
         }
         #endregion
 
