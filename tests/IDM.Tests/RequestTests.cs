@@ -83,10 +83,15 @@ namespace IDM.Tests
             Site site = Site.SignedIn();
             Assert.Contains("name=\"DelegatedEmployeeId\"", site.Get("/Delegation/Add"));
             string remarks = Site.Unique("leave");
-            site.Post("/Delegation/Add", "EmployeeId", "2", "DelegatedEmployeeId", "3", "RoleId", "2",
+            string list = site.Post("/Delegation/Add", "EmployeeId", "2", "DelegatedEmployeeId", "3", "RoleId", "2",
                 "DelegatedFrom", "2026-12-11", "DelegatedTo", "2026-12-20", "Remarks", remarks);
-            Assert.Contains("<td>Hana</td><td>Imran</td>", site.Get("/Delegation/List"));
-            Assert.Contains(remarks, site.Get("/Delegation/List"));
+            Assert.Contains("<td>Hana</td><td>Imran</td>", list);
+            Assert.Contains(remarks, list);
+
+            string failed = site.Post("/Delegation/Add", "EmployeeId", "2", "DelegatedEmployeeId", "3", "RoleId", "2",
+                "DelegatedFrom", "2026-12-11", "DelegatedTo", "2026-12-20", "Remarks", new string('x', 501));
+            Assert.Equal(HttpStatusCode.InternalServerError, site.Response.StatusCode);
+            Assert.Contains("Data too long for column &#39;Remarks&#39;", failed);
         }
 
         [Fact]

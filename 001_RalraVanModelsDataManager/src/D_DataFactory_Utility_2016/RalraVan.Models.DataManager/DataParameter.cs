@@ -169,7 +169,7 @@ namespace RalraVan.Models.DataManager
         }
         public void checkforOutParameter(DataParameter parameter)
         {
-            if (this.parameterDirection != ParameterDirection.Input)
+            if (parameter.Direction != ParameterDirection.Input)
             {
                 this._OutParameter.Add(parameter);
             }

@@ -45,9 +45,10 @@ namespace RalraVan.Models.DataManager
         public int ExecuteProcedure(string storedProcedure)
         {
             string paramvalue = string.Empty;
+            IDbCommand command = null;
             try
             {
-                using (IDbCommand command = this.prepareCommand(storedProcedure))
+                using (command = this.prepareCommand(storedProcedure))
                 {
                     paramvalue = this.BuildParameterValues(command);
                     int rowsAffected = command.ExecuteNonQuery();
@@ -61,15 +62,18 @@ namespace RalraVan.Models.DataManager
             }
             catch (Exception)
             {
-                 return 0;
+                if (this._transaction == null && command != null)
+                    this.CloseConnection(command.Connection);
+                throw;
             }
         }
         public DataSet ExecuteDataset(string stroedProcedure)
         {
             string paramvalue = string.Empty;
+            IDbCommand command = null;
             try
             {
-                using (IDbCommand command = this.prepareCommand(stroedProcedure))
+                using (command = this.prepareCommand(stroedProcedure))
                 {
                     paramvalue = this.BuildParameterValues(command);
                     IDbDataAdapter adaptor = GetDataProviderDataAdaptor();
@@ -87,8 +91,10 @@ namespace RalraVan.Models.DataManager
                 }
             }
             catch (Exception)
-            {       
-                return null;
+            {
+                if (this._transaction == null && command != null)
+                    this.CloseConnection(command.Connection);
+                throw;
             }
 
         }

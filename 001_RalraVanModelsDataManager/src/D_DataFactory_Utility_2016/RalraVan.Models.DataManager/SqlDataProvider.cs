@@ -35,7 +35,8 @@ namespace RalraVan.Models.DataManager
         internal override IDataParameter CastDataProviderDataParameter(DataParameter parameter)
         {
             SqlParameter sqlParameter = new SqlParameter(parameter.ParameterName, parameter.Value);
-            sqlParameter.DbType = parameter.DbType;
+            if (parameter.Direction != ParameterDirection.Input)
+                sqlParameter.DbType = parameter.DbType;
             sqlParameter.Size = parameter.Size;
             sqlParameter.IsNullable = parameter.IsNullable;
             sqlParameter.Direction = parameter.Direction;

@@ -34,9 +34,10 @@ namespace Project.Web.Configuration.Data
         public int ExecuteProcedure(string storedProcedure)
         {
             string values = string.Empty;
+            IDbCommand _command = null;
             try
             {
-                using (IDbCommand _command = prepareCommand(storedProcedure))
+                using (_command = prepareCommand(storedProcedure))
                 {
                     values = BuildParameterValues(_command);
                     Int32 returnValue = _command.ExecuteNonQuery();
@@ -51,7 +52,11 @@ namespace Project.Web.Configuration.Data
             }
             catch (Exception)
             {
-                return 0;
+                if (_transaction == null && _command != null)
+                {
+                    CloseConnection(_command.Connection);
+                }
+                throw;
             }
         }
 
@@ -60,9 +65,10 @@ namespace Project.Web.Configuration.Data
         {
 
             string values = string.Empty;
+            IDbCommand _command = null;
             try
             {
-                using (IDbCommand _command = prepareCommand(stroedProcedure))
+                using (_command = prepareCommand(stroedProcedure))
                 {
                     values = BuildParameterValues(_command);
                     IDbDataAdapter _adapter = GetDataProviderDataAdaptor();
@@ -82,7 +88,11 @@ namespace Project.Web.Configuration.Data
             }
             catch (Exception)
             {
-                return null;
+                if (_transaction == null && _command != null)
+                {
+                    CloseConnection(_command.Connection);
+                }
+                throw;
             }
         }
 

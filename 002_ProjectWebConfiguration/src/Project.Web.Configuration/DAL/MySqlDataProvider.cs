@@ -28,7 +28,8 @@ namespace Project.Web.Configuration.Data
         internal override IDataParameter CastDataProviderDataParameter(DataParameter parameter)
         {
             MySqlParameter _paramter = new MySqlParameter(parameter.ParameterName, parameter.Value);
-            _paramter.DbType = parameter.DbType;
+            if (parameter.Direction != ParameterDirection.Input)
+                _paramter.DbType = parameter.DbType;
             _paramter.Size = parameter.Size;
             _paramter.IsNullable = parameter.IsNullable;
             _paramter.Direction = parameter.Direction;

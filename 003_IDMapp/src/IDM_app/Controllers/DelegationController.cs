@@ -51,7 +51,7 @@ namespace IDM_app.Controllers
                 delegationDetails.Flag = 1;
             }
             long sections = DelegationModel.IUDAction(delegationDetails);
-            return View("List", "");
+            return RedirectToAction("List");
         }
     }
 }
