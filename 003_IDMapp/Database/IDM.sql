@@ -367,6 +367,11 @@ BEGIN
     WHERE d.Id = Id AND d.CompanyId = CompanyId AND d.SaasId = SaasId;
 END //
 
+-- A name as the value of a distinguished name's RDN, its special characters escaped, as ActiveDirectoryModel does.
+CREATE FUNCTION DnValue(Name VARCHAR(100)) RETURNS VARCHAR(300) DETERMINISTIC
+    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(Name,
+        '\\', '\\\\'), ',', '\\,'), '+', '\\+'), '"', '\\"'), '<', '\\<'), '>', '\\>'), ';', '\\;'), '=', '\\=') //
+
 -- Flag 1 insert (its OU goes under the parent's), 2 update, 3 delete.
 CREATE PROCEDURE IUDDepartment(IN Id BIGINT, IN ParentId BIGINT, IN Name VARCHAR(100), IN Remarks VARCHAR(500),
     IN DomainName VARCHAR(100), IN CompanyId BIGINT, IN SaasId BIGINT, IN Createdby BIGINT, IN Modifiedby BIGINT,
@@ -374,7 +379,7 @@ CREATE PROCEDURE IUDDepartment(IN Id BIGINT, IN ParentId BIGINT, IN Name VARCHAR
 BEGIN
     IF Flag = 1 THEN
         INSERT INTO Department (ParentId, Name, Remarks, DomainName, OUPath, CompanyId, SaasId, Createdby, CreatedDate, IsActive)
-        SELECT ParentId, Name, Remarks, DomainName, CONCAT('OU=', Name, ',', p.OUPath), CompanyId, SaasId, Createdby, NOW(), IsActive
+        SELECT ParentId, Name, Remarks, DomainName, CONCAT('OU=', DnValue(Name), ',', p.OUPath), CompanyId, SaasId, Createdby, NOW(), IsActive
         FROM Department p WHERE p.Id = ParentId;
     ELSEIF Flag = 2 THEN
         UPDATE Department d SET d.ParentId = ParentId, d.Name = Name, d.Remarks = Remarks, d.DomainName = DomainName,
@@ -394,7 +399,7 @@ END //
 -- The employee's department OU, the manager's account and the domain.
 CREATE PROCEDURE OUByEmployeeId(IN Id BIGINT, IN CompanyId BIGINT, IN SaasId BIGINT)
 BEGIN
-    SELECT d.OUPath AS OU, COALESCE(CONCAT('CN=', m.FirstName, ',', md.OUPath), '') AS DistinguishedName, d.DomainName
+    SELECT d.OUPath AS OU, COALESCE(CONCAT('CN=', DnValue(m.FirstName), ',', md.OUPath), '') AS DistinguishedName, d.DomainName
     FROM Employee e
     JOIN Department d ON d.Id = e.DeptId
     LEFT JOIN Employee m ON m.Id = e.ManagerId

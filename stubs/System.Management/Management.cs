@@ -48,7 +48,7 @@ namespace System.Management
         public string QueryString { get; private set; }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         readonly ManagementScope scope;
         readonly ObjectQuery query;
@@ -87,9 +87,13 @@ namespace System.Management
             }
             return new ManagementObjectCollection(services);
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         readonly List<ManagementObject> objects;
 
@@ -101,6 +105,10 @@ namespace System.Management
         public IEnumerator GetEnumerator()
         {
             return objects.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
         }
     }
 

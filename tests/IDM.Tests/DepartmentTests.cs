@@ -11,11 +11,11 @@ namespace IDM.Tests
             Site site = Site.SignedIn();
             Assert.Contains("Department list", site.Get("/Department/Index"));
             Assert.Contains("<option value=\"company.local\">COMPANY</option>", site.Get("/Department/Add"));
-            string name = Site.Unique("dept");
+            string name = Site.Unique("dept") + ", Planning";
             string list = site.Post("/Department/Add", "Flag", "1", "Id", "3", "DomainName", "company.local", "Name", name, "Remarks", "new");
             Assert.Contains("Saved Successfully", list);
             Assert.Contains(name, list);
-            string ou = "OU=" + name + ",OU=IT,DC=company,DC=local";
+            string ou = "OU=" + name.Replace(",", "\\,") + ",OU=IT,DC=company,DC=local";
             Assert.Equal(ou, Database.Query("SELECT OUPath FROM Department WHERE Name = '" + name + "'"));
             Assert.Contains(">" + name + "</a>", site.Get("/ActiveDirectory/SubOUs?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
 
@@ -24,7 +24,9 @@ namespace IDM.Tests
             Assert.Contains(name + "x", site.Post("/Department/Edit", "Id", id, "Flag", "2", "ParentId", "3", "DomainName", "company.local", "Name", name + "x", "Remarks", "renamed"));
             Assert.Contains("{\"Disabled\":false,\"Group\":null,\"Selected\":false,\"Text\":\"" + name + "x\",\"Value\":\"" + id + "\"}", site.Get("/Department/DepartmentLevels/3"));
 
-            string afterDelete = site.Get("/Department/Delete/" + id);
+            site.Get("/Department/Delete/" + id);
+            Assert.Contains(name + "x", site.Get("/Department/List"));
+            string afterDelete = site.Post("/Department/Delete/" + id);
             Assert.DoesNotContain(name, afterDelete);
             Assert.Contains("Finance", afterDelete);
             Assert.Equal(name + "x", Database.Query("SELECT Name FROM Department WHERE Id = " + id));

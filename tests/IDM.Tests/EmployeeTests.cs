@@ -11,12 +11,13 @@ namespace IDM.Tests
 
         public static string AddEmployee(Site site, string firstName, string typeId, string cprNo)
         {
+            site.Get("/Employee/Add");
             return site.Post("/Employee/SaveEmployee", "Id", "0", "Flag", "1", "FirstName", firstName, "MiddleName", "", "LastName", "Test",
                 "TypeId", typeId, "SubTypeId", "1", "DeptId", "3", "ManagerId", "3", "RoleId", "3", "JoiningDate", "2026-12-01",
                 "CprNo", cprNo, "Mobile", "33001234", "Phone", "17001234", "Email", firstName + "@example.org");
         }
 
-        static string MailTo(string address, string text)
+        public static string MailTo(string address, string text)
         {
             foreach (string file in Directory.GetFiles(MailFolder, "*.eml"))
             {
@@ -35,15 +36,20 @@ namespace IDM.Tests
             Site site = Site.SignedIn();
             Assert.Contains("<option value=\"4\">Contractor</option>", site.Get("/Employee/Add"));
             string name = Site.Unique("onsite");
-            string cpr = new Random().Next(200000000, 299999999).ToString();
-            string list = AddEmployee(site, name, "1", cpr);
+            string list = AddEmployee(site, name, "1", "");
             Assert.Contains("Saved Successfully", list);
             Assert.Contains("<td>" + name + " Test</td><td>Employee</td><td>IT</td>", list);
-            Assert.Equal("0", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE CprNo = " + cpr));
-            string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
+            Assert.Equal("0", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE FirstName = '" + name + "'"));
+            string id = Database.Query("SELECT Id FROM Employee WHERE FirstName = '" + name + "'");
             Assert.Equal("3\t" + id, Database.Query("SELECT RoleId, EmployeeId FROM EmployeeLogin WHERE UserName = '" + name + "'"));
-            Assert.Contains("<dt>Name</dt><dd>" + name + "  Test</dd>", Site.SignedIn(name, "123456").Get("/Employee/Profiles"));
-            string mail = MailTo("imran@company.local", name + "Test");
+            string password = Database.Query("SELECT Password FROM EmployeeLogin WHERE UserName = '" + name + "'");
+            Assert.NotEqual("123456", password);
+            Site user = Site.SignedIn(name, password);
+            Assert.Contains("<dt>Name</dt><dd>" + name + "  Test</dd>", user.Get("/Employee/Profiles"));
+            user.Get("/Employee/List");
+            Assert.Equal("Forbidden", user.Post("/Employee/Delete/" + id));
+            Assert.Equal("1", Database.Query("SELECT IsActive FROM Employee WHERE Id = " + id));
+            string mail = MailTo("imran@company.local", name + "  Test");
             Assert.NotNull(mail);
             Assert.Contains("Subject: New User Approval", mail);
             Assert.Contains("Dear Imran", mail);
@@ -57,7 +63,7 @@ namespace IDM.Tests
             string cpr = new Random().Next(300000000, 399999999).ToString();
             Assert.Contains("Saved Successfully", AddEmployee(site, name, "3", cpr));
             Assert.Equal("2", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE CprNo = " + cpr));
-            Assert.Null(MailTo("imran@company.local", name + "Test"));
+            Assert.Null(MailTo("imran@company.local", name + "  Test"));
         }
 
         [Fact]
@@ -78,7 +84,9 @@ namespace IDM.Tests
             Assert.Contains("<td>" + name + "x Test</td><td>Non-employee</td><td>Finance</td>", list);
             Assert.Equal("0", Database.Query("SELECT COUNT(*) FROM EmployeeLogin WHERE UserName = '" + name + "x'"));
 
-            Assert.DoesNotContain(name, site.Get("/Employee/Delete/" + id));
+            site.Get("/Employee/Delete/" + id);
+            Assert.Contains(name, site.Get("/Employee/List"));
+            Assert.DoesNotContain(name, site.Post("/Employee/Delete/" + id));
             Assert.DoesNotContain(name, site.Get("/Employee/List"));
         }
 

@@ -18,8 +18,9 @@ namespace IDM.Tests
             string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
             Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed", site.Get("/Employee/Requests"));
 
-            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed");
+            site.Post("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed");
             Assert.Equal("2", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
+            Assert.Contains("Subject: New User Created", EmployeeTests.MailTo("itsupport@company.local", "User Login Name : " + name));
             string account = DirectoryStandIn.Search("(sAMAccountName=" + name + ")");
             Assert.Contains("dn: cn=" + name + ",ou=IT,dc=company,dc=local", account);
             Assert.Contains("manager: cn=Imran,ou=IT,dc=company,dc=local", account);
@@ -30,7 +31,7 @@ namespace IDM.Tests
             Assert.Contains("<option selected=\"selected\" value=\"" + id + "\">", site.Get("/Employee/EmployeeDepartmentChange/" + id));
             site.Post("/Employee/DepartmentChange", "Id", id, "DeptId", "4", "FromDate", "2026-12-20", "Remarks", "move");
             Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed", site.Get("/Employee/Requests"));
-            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed");
+            site.Post("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=DepartmentChangeConfirmed");
             Assert.Equal("4\t12", Database.Query("SELECT DeptId, ApprovalStatusId FROM Employee WHERE Id = " + id));
             Assert.Equal("12", Database.Query("SELECT ApprovalStatusId FROM DepartmentChange WHERE EmployeeId = " + id));
 
@@ -40,7 +41,7 @@ namespace IDM.Tests
             Assert.Equal("/Employee/List", site.Path);
             Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed", site.Get("/Employee/Requests"));
 
-            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed");
+            site.Post("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=TerminationConfirmed");
             Assert.Equal("5", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
             Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
 
@@ -49,7 +50,7 @@ namespace IDM.Tests
             string contractor = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + contractorCpr);
             site.Post("/Employee/Termination", "Id", contractor, "CprNo", contractorCpr, "Remarks", "leaving", "submit", "Save");
             Assert.Contains("/Employee/ApprovalOrRejectOrDelete/" + contractor + "?Id2=TerminationConfirmed", site.Get("/Employee/Requests"));
-            Assert.Contains("<h2>Requests</h2>", site.Get("/Employee/ApprovalOrRejectOrDelete/" + contractor + "?Id2=TerminationConfirmed"));
+            Assert.Contains("<h2>Requests</h2>", site.Post("/Employee/ApprovalOrRejectOrDelete/" + contractor + "?Id2=TerminationConfirmed"));
             Assert.Equal(HttpStatusCode.OK, site.Response.StatusCode);
             Assert.Equal("5", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + contractor));
         }
@@ -58,6 +59,7 @@ namespace IDM.Tests
         public void TerminationSearchByAnUnknownCprLeavesTheFormAsItWas()
         {
             Site site = Site.SignedIn();
+            site.Get("/Employee/Termination");
             string form = site.Post("/Employee/Termination", "Id", "0", "CprNo", "123", "submit", "Search");
             Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"0\" />", form);
             Assert.Contains("<dt>Name</dt><dd>  </dd>", form);
@@ -72,7 +74,10 @@ namespace IDM.Tests
             string cpr = new Random().Next(600000000, 699999999).ToString();
             EmployeeTests.AddEmployee(site, name, "1", cpr);
             string id = Database.Query("SELECT Id FROM Employee WHERE CprNo = " + cpr);
-            Assert.DoesNotContain("/Employee/ApprovalOrRejectOrDelete/" + id + "?", site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalReject"));
+            site.Get("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalConfirmed");
+            Assert.Equal("0", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
+            site.Get("/Employee/List");
+            Assert.DoesNotContain("/Employee/ApprovalOrRejectOrDelete/" + id + "?", site.Post("/Employee/ApprovalOrRejectOrDelete/" + id + "?Id2=ApprovalReject"));
             Assert.Equal("1", Database.Query("SELECT ApprovalStatusId FROM Employee WHERE Id = " + id));
             Assert.Equal("", DirectoryStandIn.Search("(sAMAccountName=" + name + ")"));
         }
@@ -88,6 +93,7 @@ namespace IDM.Tests
             Assert.Contains("<td>Hana</td><td>Imran</td>", list);
             Assert.Contains(remarks, list);
 
+            site.Get("/Delegation/Add");
             string failed = site.Post("/Delegation/Add", "EmployeeId", "2", "DelegatedEmployeeId", "3", "RoleId", "2",
                 "DelegatedFrom", "2026-12-11", "DelegatedTo", "2026-12-20", "Remarks", new string('x', 501));
             Assert.Equal(HttpStatusCode.InternalServerError, site.Response.StatusCode);

@@ -1,3 +1,4 @@
+using System.Net;
 using Xunit;
 
 namespace IDM.Tests
@@ -9,6 +10,7 @@ namespace IDM.Tests
         {
             Site site = Site.SignedIn();
             Assert.Contains("<h2>Roles</h2>", site.Get("/Role/Index"));
+            site.Get("/Role/Add");
             string name = Site.Unique("role");
             string list = site.Post("/Role/Add", "Id", "0", "Flag", "1", "Name", name, "Remarks", "first");
             Assert.Contains("Saved Successfully", list);
@@ -34,13 +36,19 @@ namespace IDM.Tests
         {
             Site site = Site.SignedIn();
             string role = Site.Unique("role");
+            site.Get("/Role/Add");
             site.Post("/Role/Add", "Id", "0", "Flag", "1", "Name", role);
             string roleId = Database.Query("SELECT Id FROM EmployeeRole WHERE Name = '" + role + "'");
+            Site forged = Site.SignedIn();
+            forged.Post("/Privilege/Add", "[0].RoleId", roleId, "[0].DocumentId", "12", "[0].CompanyId", "1", "[0].SaasId", "1", "[0].IsView", "true");
+            Assert.Equal(HttpStatusCode.InternalServerError, forged.Response.StatusCode);
+            Assert.Equal("0", Database.Query("SELECT COUNT(*) FROM RolePrivilege WHERE RoleId = " + roleId));
             Assert.Contains("Requests", site.Get("/Privilege/List"));
             string saved = site.Post("/Privilege/Add",
                 "[0].RoleId", roleId, "[0].DocumentId", "11", "[0].CompanyId", "1", "[0].SaasId", "1", "[0].IsView", "true", "[0].IsAdd", "true",
-                "[1].RoleId", roleId, "[1].DocumentId", "20", "[1].CompanyId", "1", "[1].SaasId", "1", "[1].IsView", "false");
+                "[1].RoleId", roleId, "[1].DocumentId", "20", "[1].CompanyId", "2", "[1].SaasId", "2", "[1].IsView", "false");
             Assert.Contains("Saved Successfully", saved);
+            Assert.Equal("1\t1", Database.Query("SELECT CompanyId, SaasId FROM RolePrivilege WHERE RoleId = " + roleId + " AND DocumentId = 20"));
             Assert.Contains("\"DocumentId\":11,\"DocumentName\":\"Employee\",\"IsAdd\":true,\"IsEdit\":false,\"IsDelete\":false,\"IsView\":true", site.Get("/Privilege/Edit/" + roleId));
 
             string user = Site.Unique("user");

@@ -13,6 +13,10 @@ namespace IDM.Tests
             site.Get("/EmployeeLogin/SignOut");
             site.Get("/Employee/List");
             Assert.Equal("/Home/Login", site.Path);
+
+            Site browser = Site.SignedIn(followRedirects: false);
+            browser.Get("/EmployeeLogin/SignOut");
+            Assert.Equal(HttpStatusCode.Redirect, browser.Response.StatusCode);
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace IDM_app.Models
                             select new Privilege
                             {
                                 Id = Convert.ToInt32(dr["Id"]),
-                                DocumentName = Convert.ToString(dr["DocumentName"] == DBNull.Value ? 0 : dr["DocumentName"]),
+                                DocumentName = Convert.ToString(dr["DocumentName"] == DBNull.Value ? "" : dr["DocumentName"]),
                                 DocumentId = Convert.ToInt32(dr["DocumentId"] == DBNull.Value ? 0 : dr["DocumentId"]),
                                 MenuId = Convert.ToInt32(dr["MenuId"] == DBNull.Value ? 0 : dr["MenuId"]),
                                 RoleId = Convert.ToInt32(dr["RoleId"] == DBNull.Value ? 0 : dr["RoleId"]),

@@ -46,6 +46,7 @@ namespace IDM_app.Controllers
                         _SERVER_INFO_100 svrInfo = (_SERVER_INFO_100)Marshal.PtrToStructure(tmpBuffer, typeof(_SERVER_INFO_100));
                         coll.Add(svrInfo.sv100_name);
                     }
+                    TestController.NetApiBufferFree(buffer);
                 }
             }
             catch (Exception ex)
@@ -67,6 +68,9 @@ namespace IDM_app.Controllers
            string domain, // null for login domain
            out int dwResumeHandle
            );
+
+        [DllImport("Netapi32", SetLastError = true)]
+        public static extern int NetApiBufferFree(IntPtr Buffer);
     }
 
 }

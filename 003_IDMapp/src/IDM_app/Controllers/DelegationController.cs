@@ -33,6 +33,7 @@ namespace IDM_app.Controllers
             return View(delegationDetails);
         }
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Add(DelegationDetails delegationDetails)
         {
             var appPrincipalModel = CommonModel.AuthentctionModel();

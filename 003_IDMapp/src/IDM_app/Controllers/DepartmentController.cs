@@ -47,6 +47,7 @@ namespace IDM_app.Controllers
         }
         [Route("Department/Add")]
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Add(Department dept)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();
@@ -84,6 +85,7 @@ namespace IDM_app.Controllers
         }
         [Route("Department/Edit")]
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Edit(Department dept)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();
@@ -132,6 +134,8 @@ namespace IDM_app.Controllers
            return View("Edit",dept);
         }
         [Route("Department/Delete/{Id?}")]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int Id)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();

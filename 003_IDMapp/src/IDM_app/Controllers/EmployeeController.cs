@@ -49,6 +49,7 @@ namespace IDM_app.Controllers
 
             EmployeeModel employeeModel = new EmployeeModel();
             ViewBag.EmployeeList = employeeModel.FetchList(employee);
+            ViewBag.Message = TempData["Message"];
 
             return View();
         }
@@ -82,6 +83,7 @@ namespace IDM_app.Controllers
             return View(employee);
         }
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult SaveEmployee(Employee employee)
         {
             try
@@ -103,9 +105,8 @@ namespace IDM_app.Controllers
                 employee.IsActive = true;
                 EmployeeModel empModel = new EmployeeModel();
                 long EmployeeId = empModel.IUDAction(employee);
-                int passwordId = 6;
 
-                if (employee.Flag != (int)FLAG.UPDATE)
+                if (employee.Flag != (int)FLAG.UPDATE && EmployeeId > 0)
                 {
                     EmployeeLogin employeeLogin = new EmployeeLogin();
                     employeeLogin.Id = 0;
@@ -113,7 +114,6 @@ namespace IDM_app.Controllers
                     employeeLogin.RoleId = (long)employee.RoleId;
                     employeeLogin.UserName = employee.FirstName;
                     employeeLogin.Password = CommonModel.SetSecurePassword();
-                    employeeLogin.Password = "123456";
                     employeeLogin.CompanyId = Convert.ToInt64(apm.CompanyId);
                     employeeLogin.SaasId = Convert.ToInt64(apm.SaasId);
                     employeeLogin.Createdby = Convert.ToInt64(apm.EmployeeId);
@@ -140,7 +140,7 @@ namespace IDM_app.Controllers
                         emailSubject.SaasId = Convert.ToInt64(apm.SaasId);
                         emailSubject = EmailSubjectModel.FetchObject(emailSubject);
                         string Body = emailSubject.Subject;
-                        employee.Id = (long)passwordId;
+                        employee.Id = EmployeeId;
 
                         employee.CompanyId = Convert.ToInt64(apm.CompanyId);
                         employee.SaasId = Convert.ToInt64(apm.SaasId);
@@ -218,9 +218,13 @@ namespace IDM_app.Controllers
 
         }
         [Route("Employee/Delete/{Id?}")]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int Id)
         {
             AppPrincipalModel apm = AuthentctionModel();
+            if (!PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList).IsDelete)
+                throw new HttpException(403, "Forbidden");
             Employee employee = new Employee();
             employee.Id = (long)Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -265,6 +269,7 @@ namespace IDM_app.Controllers
             return View(employee);
         }
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DepartmentChange(Employee employee)
         {
             DateTime DateTime = CommonModel.DataBaseDateTime();
@@ -363,6 +368,8 @@ namespace IDM_app.Controllers
             return View();
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult ApprovalOrRejectOrDelete(int Id, string Id2)
         {
             AppPrincipalModel appPrincipalModel = AuthentctionModel();
@@ -437,6 +444,7 @@ namespace IDM_app.Controllers
 
                     string body = EmailUserRegistrationModel.ITSupportTemplate(emp, itSupport_template);
                     string Signature = "";
+                    CommonModel.SendEmail(itSupport_template.Email, itSupport_template.EN_Subject, body, Signature);
 
                 }
 
@@ -472,6 +480,7 @@ namespace IDM_app.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Termination(Employee employee, string submit)
         {
             AppPrincipalModel apm = AuthentctionModel();
@@ -495,7 +504,7 @@ namespace IDM_app.Controllers
 
                 if (status == (long)Status.Successfull)
                 {
-                    ViewBag.Message = "Saved Successfully ";
+                    TempData["Message"] = "Saved Successfully ";
                     return RedirectToAction("List");
                 }
                 else

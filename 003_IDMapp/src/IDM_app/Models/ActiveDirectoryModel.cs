@@ -81,8 +81,9 @@ namespace IDM_app.Models
         {
             using (DirectoryEntry entry = Entry(settings, Id ?? settings.LDAPRoot))
             using (DirectorySearcher searcher = new DirectorySearcher(entry, "(&(objectClass=user)(manager=*))", new[] { "manager" }, SearchScope.OneLevel))
+            using (SearchResultCollection results = searcher.FindAll())
             {
-                return searcher.FindAll().Cast<SearchResult>()
+                return results.Cast<SearchResult>()
                     .Select(result => Convert.ToString(result.Properties["manager"][0])).Distinct()
                     .Select(manager => new ActiveDirectory() { DistinguishedName = manager, Name = manager.Split(',')[0].Substring(3) })
                     .ToList();
@@ -93,7 +94,7 @@ namespace IDM_app.Models
         {
             using (DirectoryEntry parent = Entry(settings, department.OUPath))
             {
-                DirectoryEntry ou = parent.Children.Add("OU=" + department.Name, "organizationalUnit");
+                DirectoryEntry ou = parent.Children.Add("OU=" + EscapeDn(department.Name), "organizationalUnit");
                 ou.Properties["objectClass"].Value = "organizationalUnit";
                 ou.Properties["ou"].Value = department.Name;
                 ou.CommitChanges();
@@ -104,7 +105,7 @@ namespace IDM_app.Models
         {
             using (DirectoryEntry ou = Entry(settings, employee.DistinguishedName))
             {
-                DirectoryEntry user = ou.Children.Add("CN=" + employee.FirstName, "user");
+                DirectoryEntry user = ou.Children.Add("CN=" + EscapeDn(employee.FirstName), "user");
                 user.Properties["objectClass"].Value = "user";
                 user.Properties["cn"].Value = employee.FirstName;
                 user.Properties["sAMAccountName"].Value = employee.FirstName;
@@ -124,26 +125,44 @@ namespace IDM_app.Models
         public void DeleteUser(Employee employee, ActiveDirectorySettings settings)
         {
             using (DirectoryEntry root = Entry(settings, settings.LDAPRoot))
-            using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=user)(sAMAccountName=" + employee.FirstName + "))"))
+            using (DirectorySearcher searcher = new DirectorySearcher(root, "(&(objectClass=user)(sAMAccountName=" + EscapeFilter(employee.FirstName) + "))"))
+            using (SearchResultCollection results = searcher.FindAll())
             {
-                foreach (SearchResult result in searcher.FindAll())
+                foreach (SearchResult result in results)
                 {
-                    result.GetDirectoryEntry().DeleteTree();
+                    using (DirectoryEntry user = result.GetDirectoryEntry())
+                    {
+                        user.DeleteTree();
+                    }
                 }
             }
         }
 
         private static DirectoryEntry Entry(ActiveDirectorySettings settings, string distinguishedName)
         {
-            return new DirectoryEntry(settings.LDAPServerPrefix + settings.ServerName + "/" + distinguishedName, settings.ADUser, settings.ADUserPassword, AuthenticationTypes.None);
+            return new DirectoryEntry(settings.LDAPServerPrefix + settings.ServerName + "/" + distinguishedName, settings.ADUser, settings.ADUserPassword,
+                AuthenticationTypes.Secure | AuthenticationTypes.Signing | AuthenticationTypes.Sealing);
+        }
+
+        // A name as the value of a distinguished name's RDN, its special characters escaped (RFC 4514)
+        private static string EscapeDn(string name)
+        {
+            return string.Concat(name.Select(c => "\\,+\"<>;=".IndexOf(c) >= 0 ? "\\" + c : c.ToString()));
+        }
+
+        // A value inside a search filter, its special characters escaped (RFC 4515)
+        private static string EscapeFilter(string value)
+        {
+            return string.Concat(value.Select(c => "\\*()\0".IndexOf(c) >= 0 ? "\\" + ((int)c).ToString("x2") : c.ToString()));
         }
 
         private static List<ActiveDirectory> Search(ActiveDirectorySettings settings, string Id, string filter, string nameAttribute)
         {
             using (DirectoryEntry entry = Entry(settings, Id ?? settings.LDAPRoot))
             using (DirectorySearcher searcher = new DirectorySearcher(entry, filter, new[] { nameAttribute }, SearchScope.OneLevel))
+            using (SearchResultCollection results = searcher.FindAll())
             {
-                return searcher.FindAll().Cast<SearchResult>()
+                return results.Cast<SearchResult>()
                     .Select(result => new ActiveDirectory()
                     {
                         Name = Convert.ToString(result.Properties[nameAttribute][0]),

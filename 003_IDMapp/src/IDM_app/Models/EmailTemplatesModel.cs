@@ -6,11 +6,15 @@ namespace IDM_app.Models
 {
     public class EmailTemplatesModel
     {
+        [System.ThreadStatic]
         static string TaskName_AR = "";
+        [System.ThreadStatic]
         static string TaskName_EN = "";
 
+        [System.ThreadStatic]
         static string TaskMessage_EN = "";
 
+        [System.ThreadStatic]
         static string TaskMessage_AR = "";
 
         string Mail_to = "";
@@ -22,7 +26,7 @@ namespace IDM_app.Models
             templatedata += TaskMessage_EN;
 
             templatedata += " Task Name : <a href=" + 1.ToString() + ">" + TaskName_EN + " </a> <br/>";
-            templatedata += " Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString()) + " <br/>";
+            templatedata += " Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString()) + " <br/>";
             templatedata += " Department :  " + HttpUtility.HtmlEncode(employee.DepartmentName.ToString()) + " <br/>";
             templatedata += " <p style='padding: 0; margin: 0; '> Date of Joining :  " + employee.JoiningDate.ToString() + " <br/><br/>";
             templatedata += " Thank you,<br/>";
@@ -42,7 +46,7 @@ namespace IDM_app.Models
 
             templatedata += "    اسم المهمة <a href=" + 0.ToString() + ">" + TaskName_AR + " </a>  <br/>";
 
-            templatedata += "   " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString()) + " : اسم الموظف <br/>";
+            templatedata += "   " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString()) + " : اسم الموظف <br/>";
             templatedata += "   " + HttpUtility.HtmlEncode(employee.DepartmentName.ToString()) + " : القسم <br/>";
             templatedata += "  <p style='padding: 0; margin: 0; '>" + employee.JoiningDate.ToString() + ": تاريخ التعيين </p><br/><br/>";
             templatedata += "  شكرا لكم،<br/>";

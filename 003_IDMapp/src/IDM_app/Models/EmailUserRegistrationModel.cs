@@ -21,7 +21,7 @@ namespace IDM_app.Models
             //2
             templatedata += "يرجى أخذ العلم بأنه قد تم انشاء حساب دخول لموظف جديد حسب المعلومات أدناه. كما يرجى إجراء المطلوب كلٌ حسب مسؤولياته<br><br>";
             //3
-            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString());
+            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString());
             //3
             templatedata += ": اسم الموظف";
             //4
@@ -91,7 +91,7 @@ namespace IDM_app.Models
             templatedata += "Dear IT Support Team,\n<br><br>";
             templatedata += "New User was created as per the below information. Kindly do the required each according to his/her responsibilities.<br><br>";
 
-            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString()) + " <br/>";
+            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString()) + " <br/>";
 
             templatedata += "Employee Type: " + HttpUtility.HtmlEncode(employee.SubTypeName.ToString()) + "<br>";
             templatedata += "Department :  " + HttpUtility.HtmlEncode(employee.DepartmentName.ToString()) + " <br/>";
@@ -118,7 +118,7 @@ namespace IDM_app.Models
             //1
             templatedata += "يرجى أخذ العلم بأنه قد تم انشاء حساب دخول لموظف جديد حسب المعلومات أدناه. كما يرجى إجراء المطلوب كلٌ حسب مسؤولياته (نقل البصمة، صلاحية بطاقة تصريح الدخول للوزارة)<br><br>";
             //2
-            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString());
+            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString());
             //2
             templatedata += ": اسم الموظف";
             //3
@@ -176,7 +176,7 @@ namespace IDM_app.Models
             templatedata += "Dear HR Team,\n<br><br>";
             templatedata += "New User was created as per the below information.Kindly do the required each according to his/her responsibilities (transfer the fingerprint and print a new card) according to the information below:<br><br>";
 
-            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString()) + " <br/>";
+            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString()) + " <br/>";
             templatedata += "Department :  " + HttpUtility.HtmlEncode(employee.DepartmentName.ToString()) + " <br/>";
             templatedata += "Personal Number CPR: " + HttpUtility.HtmlEncode(employee.CprNo.ToString()) + "<br>";
             templatedata += "Mobile No : " + HttpUtility.HtmlEncode(employee.Mobile.ToString()) + "<br>";
@@ -199,7 +199,7 @@ namespace IDM_app.Models
             //25
             templatedata += "يرجى أخذ العلم بأنه قد تم انشاء حساب دخول لموظف جديد وذلك حسب المعلومات أدناه، وعليه يرجى التكرم منكم بعمل الإجراءات اللازمة لتوفير مكتب للموظف <br><br>";
             //26
-            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString());
+            templatedata = templatedata + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString());
             //26
             templatedata += ": اسم الموظف";
             //27
@@ -240,7 +240,7 @@ namespace IDM_app.Models
             templatedata += "Dear Administration Departments,\n<br><br>";
             templatedata += "New User was created as per the below information.Kindly do the necessary procedures to provide a desk to the employee.<br><br>";
 
-            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + employee.MiddleName.ToString() + employee.LastName.ToString()) + " <br/>";
+            templatedata += "Employee Name:  " + HttpUtility.HtmlEncode(employee.FirstName.ToString() + " " + employee.MiddleName.ToString() + " " + employee.LastName.ToString()) + " <br/>";
             templatedata += "Department :  " + HttpUtility.HtmlEncode(employee.DepartmentName.ToString()) + " <br/>";
 
 

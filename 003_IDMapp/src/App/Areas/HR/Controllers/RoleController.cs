@@ -39,6 +39,7 @@ namespace IDM_app.Controllers
         }
         [Route("Role/Add")]
         [System.Web.Mvc.HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Add(Role roles)
         {
             Role rle = new Role();

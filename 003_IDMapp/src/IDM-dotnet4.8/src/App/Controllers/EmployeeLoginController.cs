@@ -31,6 +31,7 @@ namespace IDM_app.Controllers
                     {
                         ViewBag.Success = "0";
                         ModelState.AddModelError("CustomError", "Incorrect username and/or password");
+                        TempData["Message"] = "Incorrect username and/or password";
                         return RedirectToAction("Login", "Home");
                     }
                     else
@@ -92,10 +93,10 @@ namespace IDM_app.Controllers
 
             foreach (var Key in Request.Cookies.AllKeys)
             {
-                Request.Cookies.Remove(Key);
+                Response.Cookies.Add(new HttpCookie(Key) { Expires = DateTime.Now.AddDays(-1) });
 
             }
-            return RedirectPermanent("/Home/Login");
+            return Redirect("/Home/Login");
         }
     }
 }

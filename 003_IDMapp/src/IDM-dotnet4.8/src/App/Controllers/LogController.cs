@@ -61,8 +61,8 @@ namespace IDM_app.Controllers
                 ManagementScope oMs = new ManagementScope(@"\\wmi-host.example\root\CIMV2", oConn);
                 oMs.Connect();
                 ObjectQuery oQuery = new ObjectQuery("SELECT * FROM Win32_Service");
-                ManagementObjectSearcher oSearcher = new ManagementObjectSearcher(oMs, oQuery);
-                ManagementObjectCollection oReturnCollection = oSearcher.Get();
+                using ManagementObjectSearcher oSearcher = new ManagementObjectSearcher(oMs, oQuery);
+                using ManagementObjectCollection oReturnCollection = oSearcher.Get();
 
                 foreach (ManagementObject oReturn in oReturnCollection)
                 {

@@ -20,6 +20,7 @@ namespace IDM_app.Controllers
         [AllowAnonymous]
         public ActionResult Login()
         {
+            ViewBag.Message = TempData["Message"];
             return View();
         }
 
@@ -106,6 +107,7 @@ namespace IDM_app.Controllers
             return View();
         }
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Registration(Users usersModel)
         {
             Register.IUDAction(usersModel);
