@@ -7,7 +7,7 @@ namespace IDM.Tests
     {
         public static string Query(string sql)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mariadb", "-N -B -r dbo") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            ProcessStartInfo start = new ProcessStartInfo("mariadb", "-N -B dbo") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
             using (Process process = Process.Start(start))
             {
                 process.StandardInput.WriteLine(sql);

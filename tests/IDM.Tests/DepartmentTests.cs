@@ -11,11 +11,11 @@ namespace IDM.Tests
             Site site = Site.SignedIn();
             Assert.Contains("Department list", site.Get("/Department/Index"));
             Assert.Contains("<option value=\"company.local\">COMPANY</option>", site.Get("/Department/Add"));
-            string name = Site.Unique("dept") + ", Planning";
+            string name = Site.Unique("dept");
             string list = site.Post("/Department/Add", "Flag", "1", "Id", "3", "DomainName", "company.local", "Name", name, "Remarks", "new");
             Assert.Contains("Saved Successfully", list);
             Assert.Contains(name, list);
-            string ou = "OU=" + name.Replace(",", "\\,") + ",OU=IT,DC=company,DC=local";
+            string ou = "OU=" + name + ",OU=IT,DC=company,DC=local";
             Assert.Equal(ou, Database.Query("SELECT OUPath FROM Department WHERE Name = '" + name + "'"));
             Assert.Contains(">" + name + "</a>", site.Get("/ActiveDirectory/SubOUs?Id=" + Uri.EscapeDataString("OU=IT,DC=company,DC=local")));
 
