@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts IDM on http://127.0.0.1:8080 from a built tree: MariaDB with a fresh database `dbo` loaded from
-# 003_IDMapp/Database/IDM.sql, OpenLDAP (stubs/slapd) standing in for Active Directory on 127.0.0.1:3890,
-# fastcgi-mono-server4 serving 003_IDMapp/src behind nginx. It can be run again: it starts everything afresh.
+# Database/IDM.sql, OpenLDAP (stubs/slapd) standing in for Active Directory on 127.0.0.1:3890,
+# fastcgi-mono-server4 serving IDM_app behind nginx. It can be run again: it starts everything afresh.
 set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 run="$root/.run"
@@ -22,10 +22,10 @@ for i in $(seq 60); do mariadb -e 'SELECT 1' >/dev/null 2>&1 && break; sleep 1; 
 mariadb -e "DROP DATABASE IF EXISTS dbo; CREATE DATABASE dbo CHARACTER SET utf8mb4;
     CREATE USER IF NOT EXISTS 'idm'@'localhost' IDENTIFIED BY 'idm'; CREATE USER IF NOT EXISTS 'idm'@'127.0.0.1' IDENTIFIED BY 'idm';
     GRANT ALL ON dbo.* TO 'idm'@'localhost'; GRANT ALL ON dbo.* TO 'idm'@'127.0.0.1';"
-mariadb dbo < "$root/003_IDMapp/Database/IDM.sql"
+mariadb dbo < "$root/Database/IDM.sql"
 
 # OpenLDAP (Active Directory's stand-in), on the host and port that Web.config's ServerName names
-ldap="ldap://$(sed -n 's/.*key="ServerName" value="\([^"]*\)".*/\1/p' "$root/003_IDMapp/src/Web.config")"
+ldap="ldap://$(sed -n 's/.*key="ServerName" value="\([^"]*\)".*/\1/p' "$root/IDM_app/Web.config")"
 stop slapd
 rm -rf "$run/ldap" && mkdir -p "$run/ldap"
 sed -e "s|@RUN@|$run|g" -e "s|@STUBS@|$root/stubs/slapd|g" "$root/stubs/slapd/slapd.conf" > "$run/slapd.conf"
@@ -36,8 +36,8 @@ ldapadd -x -H "$ldap" -D cn=admin,dc=company,dc=local -w secret -f "$root/stubs/
 # The web application (IIS's stand-in: fastcgi-mono-server4 behind nginx)
 stop fastcgi
 stop nginx
-mkdir -p "$root/003_IDMapp/src/App_Data/Mail"
-(cd "$root/003_IDMapp/src" && exec fastcgi-mono-server4 --applications=/:"$root/003_IDMapp/src" \
+mkdir -p "$root/IDM_app/App_Data/Mail"
+(cd "$root/IDM_app" && exec fastcgi-mono-server4 --applications=/:"$root/IDM_app" \
     --socket=tcp:127.0.0.1:9000) > "$run/fastcgi.log" 2>&1 < /dev/null &
 echo $! > "$run/fastcgi.pid"
 nginx -p "$run/" -c "$root/conf/nginx.conf"

@@ -7,7 +7,7 @@ namespace IDM.Tests
 {
     public class EmployeeTests
     {
-        static readonly string MailFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../003_IDMapp/src/App_Data/Mail");
+        static readonly string MailFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../IDM_app/App_Data/Mail");
 
         public static string AddEmployee(Site site, string firstName, string typeId, string cprNo)
         {
