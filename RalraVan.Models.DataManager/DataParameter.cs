@@ -21,7 +21,7 @@ namespace RalraVan.Models.DataManager
         {
             this._paramterName = paramterName;
             this._direction = ParameterDirection.Input;
-            this._value = value == null ? (object)DBNull.Value : value;
+            this._value = value == null ? DBNull.Value : value;
         }
 
         public DataParameter(string paramterName, DbType type, ParameterDirection direction)

@@ -32,7 +32,7 @@ namespace RalraVan.Models.DataManager
             switch (dataProviderType)
             {
                 case DataProviderType.dataProviderType.SqlClient://supports for only Sql server 
-                    return (DataProviderBase)new SqlDataProvider(conSetting);
+                    return new SqlDataProvider(conSetting);
                 default:
                     throw new ArgumentException("Invalid parameter");
             }

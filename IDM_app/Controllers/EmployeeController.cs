@@ -111,7 +111,7 @@ namespace IDM_app.Controllers
                     EmployeeLogin employeeLogin = new EmployeeLogin();
                     employeeLogin.Id = 0;
                     employeeLogin.EmployeeId = EmployeeId;
-                    employeeLogin.RoleId = (long)employee.RoleId;
+                    employeeLogin.RoleId = employee.RoleId;
                     employeeLogin.UserName = employee.FirstName;
                     employeeLogin.Password = CommonModel.SetSecurePassword();
                     employeeLogin.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -198,7 +198,7 @@ namespace IDM_app.Controllers
         {
             AppPrincipalModel apm = AuthentctionModel();
             Employee employee = new Employee();
-            employee.Id = (long)Id;
+            employee.Id = Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             employee = EmployeeModel.FetchObject(employee);
@@ -226,7 +226,7 @@ namespace IDM_app.Controllers
             if (!PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList).IsDelete)
                 throw new HttpException(403, "Forbidden");
             Employee employee = new Employee();
-            employee.Id = (long)Id;
+            employee.Id = Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             employee.IsActive = false;
@@ -284,7 +284,7 @@ namespace IDM_app.Controllers
             DepartmentChangeModel departmentChange = new DepartmentChangeModel();
             DepartmentDetails department = new DepartmentDetails();
             department.EmployeeId = employee.Id;
-            department.DeptId = (long)employee.DeptId;
+            department.DeptId = employee.DeptId;
             department.ApprovalStatusId = (int)ActionStatus.DepartmentChange;
             department.ChangeFrom = employee.FromDate;
             department.ChangeTo = null;
@@ -314,7 +314,7 @@ namespace IDM_app.Controllers
             AppPrincipalModel apm = AuthentctionModel();
             DateTime DateTime = CommonModel.DataBaseDateTime();
             Employee employee = new Employee();
-            employee.Id = (long)Id;
+            employee.Id = Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             ViewBag.EmployeeList = EmployeeModel.FetchEmployeeList(employee);
@@ -330,7 +330,7 @@ namespace IDM_app.Controllers
         {
             AppPrincipalModel apm = AuthentctionModel();
             Employee employee = new Employee();
-            employee.Id = (long)Id;
+            employee.Id = Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             ViewBag.EmployeeList = EmployeeModel.FetchEmployeeList(employee);
@@ -377,33 +377,33 @@ namespace IDM_app.Controllers
 
             if (Id2 == "ApprovalConfirmed")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)OnboardingStatus.Approved;
             }
             else if (Id2 == "ApprovalReject")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)OnboardingStatus.Rejected;
 
             }
             else if (Id2 == "TerminationRejected")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)ActionStatus.TerminationRejected;
             }
             else if (Id2 == "TerminationConfirmed")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)ActionStatus.TerminationConfirmed;
             }
             else if (Id2 == "DepartmentChangeRejected")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)ActionStatus.DepartmentRejected;
             }
             else if (Id2 == "DepartmentChangeConfirmed")
             {
-                employee.Id = (long)Id;
+                employee.Id = Id;
                 employee.ApprovalStatusId = (int)ActionStatus.DepartmentConfirmed;
             }
 
@@ -431,7 +431,7 @@ namespace IDM_app.Controllers
             {
                 if (employee.ApprovalStatusId == (long)OnboardingStatus.Approved)
                 {
-                    employee.Id = (long)Id;
+                    employee.Id = Id;
                     employee.ApprovalStatusId = (int)OnboardingStatus.Approved;
                     Employee emp = new Employee();
                     emp = EmployeeModel.FetchObject(employee);
@@ -450,7 +450,7 @@ namespace IDM_app.Controllers
 
                 if (employee.ApprovalStatusId == (long)ActionStatus.TerminationConfirmed)
                 {
-                    employee.Id = (long)Id;
+                    employee.Id = Id;
                     employee.ApprovalStatusId = (int)ActionStatus.TerminationConfirmed;
                     Employee emp = new Employee();
                     emp = EmployeeModel.FetchObject(employee);

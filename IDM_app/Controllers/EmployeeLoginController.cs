@@ -39,11 +39,7 @@ namespace IDM_app.Controllers
                         if (empmodel.UserName != string.Empty)
                         {
                             IsExists = true;
-                            empmodel.EmployeeId = Convert.ToInt64(empmodel.Id);
-                            empmodel.RoleId = Convert.ToInt64(empmodel.RoleId);
-                            empmodel.UserName = Convert.ToString(empmodel.UserName);
-                            empmodel.CompanyId = Convert.ToInt64(empmodel.CompanyId);
-                            empmodel.SaasId = Convert.ToInt64(empmodel.SaasId);
+                            empmodel.EmployeeId = empmodel.Id;
 
                         }
                         if (IsExists)

@@ -22,9 +22,9 @@ namespace IDM_app.Models
             DepartmentDetails DepList = new DepartmentDetails();
             DepList = dataSet.Tables[0].Rows.Cast<DataRow>().Select(dr => new DepartmentDetails
             {
-                Id = (long)Convert.ToInt32(dr["Id"]),
-                DeptId = (long)Convert.ToInt32(dr["DeptId"]),
-                EmployeeId = (long)Convert.ToInt32(dr["EmployeeId"]),
+                Id = Convert.ToInt32(dr["Id"]),
+                DeptId = Convert.ToInt32(dr["DeptId"]),
+                EmployeeId = Convert.ToInt32(dr["EmployeeId"]),
                 ChangeFrom = Convert.ToDateTime(dr["ChangeFrom"]),
                 ChangeTo = Convert.ToDateTime(dr["ChangeTo"]),
                 Remarks = Convert.ToString(dr["Remarks"])
