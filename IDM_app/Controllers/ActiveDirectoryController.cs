@@ -16,7 +16,6 @@ namespace IDM_app.Controllers
             ActiveDirectoryModel activeDirectoryModel = new ActiveDirectoryModel();
             var ADsettings = activeDirectoryModel.ActiveDirectorySettings();
             var ouList = activeDirectoryModel.ActiveDirectoryNameList();
-            List<string> groups = new List<string>();
             string Id = null;
             ViewBag.OrganizationalUnitList = activeDirectoryModel.FetchOrganizationalUnits(ouList, ADsettings, Id);
             ViewBag.UsersList = activeDirectoryModel.FetchUsersByOrganizationalUnit(ouList, ADsettings, Id);
@@ -28,11 +27,9 @@ namespace IDM_app.Controllers
             ActiveDirectoryModel activeDirectoryModel = new ActiveDirectoryModel();
             var ADsettings = activeDirectoryModel.ActiveDirectorySettings();
             var ouList = activeDirectoryModel.ActiveDirectoryNameList();
-            List<ActiveDirectory> groups = new List<ActiveDirectory>();
-            string searchId = Id;
-            ViewBag.OrganizationalUnitList = activeDirectoryModel.FetchOrganizationalUnits(ouList, ADsettings, searchId);
-            ViewBag.UsersList = activeDirectoryModel.FetchUsersByOrganizationalUnit(ouList, ADsettings, searchId);
-            ViewBag.ManagersList = activeDirectoryModel.FetchManagersByOrganizationalUnit(ouList, ADsettings, searchId);
+            ViewBag.OrganizationalUnitList = activeDirectoryModel.FetchOrganizationalUnits(ouList, ADsettings, Id);
+            ViewBag.UsersList = activeDirectoryModel.FetchUsersByOrganizationalUnit(ouList, ADsettings, Id);
+            ViewBag.ManagersList = activeDirectoryModel.FetchManagersByOrganizationalUnit(ouList, ADsettings, Id);
             return View("Index");
         }
 
@@ -41,8 +38,7 @@ namespace IDM_app.Controllers
             ActiveDirectoryModel activeDirectoryModel = new ActiveDirectoryModel();
             var ADsettings = activeDirectoryModel.ActiveDirectorySettings();
             var ouList = activeDirectoryModel.ActiveDirectoryNameList();
-            string searchId = Id;
-            ViewBag.ManagersList = activeDirectoryModel.FetchManagersByOrganizationalUnit(ouList, ADsettings, searchId);
+            ViewBag.ManagersList = activeDirectoryModel.FetchManagersByOrganizationalUnit(ouList, ADsettings, Id);
             return View("Manager");
         }
         public ActionResult OUUsers(string Id)
@@ -50,8 +46,7 @@ namespace IDM_app.Controllers
             ActiveDirectoryModel activeDirectoryModel = new ActiveDirectoryModel();
             var ADsettings = activeDirectoryModel.ActiveDirectorySettings();
             var ouList = activeDirectoryModel.ActiveDirectoryNameList();
-            string searchId = Id;
-            ViewBag.UsersList = activeDirectoryModel.FetchUsersByOrganizationalUnit(ouList, ADsettings, searchId);
+            ViewBag.UsersList = activeDirectoryModel.FetchUsersByOrganizationalUnit(ouList, ADsettings, Id);
             return View("Users");
         }
         public ActionResult EditOU(string Id)
@@ -72,7 +67,6 @@ namespace IDM_app.Controllers
             ActiveDirectoryModel activeDirectoryModel = new ActiveDirectoryModel();
             var ADsettings = activeDirectoryModel.ActiveDirectorySettings();
             var ouList = activeDirectoryModel.ActiveDirectoryNameList();
-            Employee employee = new Employee();
             return View("Add");
         }
     }

@@ -43,7 +43,6 @@ namespace IDM_app.Controllers
                 delegationDetails.ApprovalStatusId = 0;
                 delegationDetails.Createdby = Convert.ToInt64(appPrincipalModel.EmployeeId);
                 delegationDetails.CreatedDate = dt; 
-                delegationDetails.Createdby = Convert.ToInt64(appPrincipalModel.EmployeeId);
                 delegationDetails.Modifiedby = Convert.ToInt64(appPrincipalModel.EmployeeId);
                 delegationDetails.ModifiedDate = dt;
                 delegationDetails.CompanyId = Convert.ToInt64(appPrincipalModel.CompanyId);
@@ -51,7 +50,7 @@ namespace IDM_app.Controllers
                 delegationDetails.IsActive = true;
                 delegationDetails.Flag = 1;
             }
-            long sections = DelegationModel.IUDAction(delegationDetails);
+            DelegationModel.IUDAction(delegationDetails);
             return RedirectToAction("List");
         }
     }

@@ -56,22 +56,20 @@ namespace IDM_app.Controllers
                 dept.ParentId = dept.Id; 
             }
            
-            Department dpt = new Department();
-            dpt = dept;
-            dpt.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
-            dpt.SaasId = Convert.ToInt64(authentctionModel.SaasId);
-            dpt.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
-            dpt.CreatedDate = DateTime.Now;
-            dpt.IsActive = true;
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
             DepartmentModel dptModel = new DepartmentModel();
-            int result = dptModel.IUDAction(dpt);
+            int result = dptModel.IUDAction(dept);
             if (result == 1)
             {
                 ActiveDirectoryModel adModel = new ActiveDirectoryModel();
                 ActiveDirectorySettings Settings = adModel.ActiveDirectorySettings();
                 List<ActiveDirectory> ad = adModel.ActiveDirectoryNameList();
                 dept.Id = dept.ParentId; 
-                dept.OUPath= DepartmentModel.FetchObject(dpt).OUPath;
+                dept.OUPath= DepartmentModel.FetchObject(dept).OUPath;
                 adModel.CreateOrganizationalUnit(dept, Settings);
                 ViewBag.Message = "Saved Successfully ";
                 ModelState.Clear();
@@ -80,7 +78,7 @@ namespace IDM_app.Controllers
             {
                 ViewBag.Message = "Saving UnSuccessfull ";
             }
-            ViewBag.DepartmentList = DepartmentModel.FetchList(dpt);
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
             return View("List");
         }
         [Route("Department/Edit")]
@@ -89,15 +87,13 @@ namespace IDM_app.Controllers
         public ActionResult Edit(Department dept)
         {
             AppPrincipalModel authentctionModel = AuthentctionModel();
-            Department dpt = new Department();
-            dpt = dept;
-            dpt.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
-            dpt.SaasId = Convert.ToInt64(authentctionModel.SaasId);
-            dpt.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
-            dpt.CreatedDate = DateTime.Now;
-            dpt.IsActive = true;
+            dept.CompanyId = Convert.ToInt64(authentctionModel.CompanyId);
+            dept.SaasId = Convert.ToInt64(authentctionModel.SaasId);
+            dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
+            dept.CreatedDate = DateTime.Now;
+            dept.IsActive = true;
             DepartmentModel dptModel = new DepartmentModel();
-            int result = dptModel.IUDAction(dpt);
+            int result = dptModel.IUDAction(dept);
             if (result == 1)
             {
                 ViewBag.Message = "Saved Successfully ";
@@ -108,7 +104,7 @@ namespace IDM_app.Controllers
                 ViewBag.Message = "Saving UnSuccessfull ";
             }
 
-            ViewBag.DepartmentList = DepartmentModel.FetchList(dpt);
+            ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
             return View("List");
         }
         [Route("Department/Edit/{Id?}")]
@@ -148,7 +144,7 @@ namespace IDM_app.Controllers
             dept.IsActive = true;
             dept.Flag = (int)CommonModel.FLAG.DELETE;
             DepartmentModel dptModel = new DepartmentModel();
-            int res = dptModel.IUDAction(dept);
+            dptModel.IUDAction(dept);
             ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
             return View("List");
         }

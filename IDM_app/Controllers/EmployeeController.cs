@@ -232,7 +232,7 @@ namespace IDM_app.Controllers
             employee.IsActive = false;
             employee.Flag= (int)FLAG.DELETE;
             EmployeeModel empModel = new EmployeeModel();
-            long employeeId = empModel.IUDAction(employee);
+            empModel.IUDAction(employee);
 
 
             ViewBag.EmployeeList = empModel.FetchList(employee);
@@ -279,8 +279,6 @@ namespace IDM_app.Controllers
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             employee.Flag = (int)FLAG.SELECT;
 
-            EmployeeModel empModel = new EmployeeModel();
-
             DepartmentChangeModel departmentChange = new DepartmentChangeModel();
             DepartmentDetails department = new DepartmentDetails();
             department.EmployeeId = employee.Id;
@@ -297,7 +295,7 @@ namespace IDM_app.Controllers
             department.ModifiedDate = DateTime;
             department.IsActive = true;
             department.Flag = (int)FLAG.INSERT;
-            long id = departmentChange.IUDAction(department);
+            departmentChange.IUDAction(department);
 
 
 
@@ -433,8 +431,7 @@ namespace IDM_app.Controllers
                 {
                     employee.Id = Id;
                     employee.ApprovalStatusId = (int)OnboardingStatus.Approved;
-                    Employee emp = new Employee();
-                    emp = EmployeeModel.FetchObject(employee);
+                    Employee emp = EmployeeModel.FetchObject(employee);
                     ActiveDirectory result = activeDirectoryModel.FetchOUbyEmployeeId(employee);
                     emp.DistinguishedName = result.OU;
                     emp.OUManager = result.DistinguishedName;
@@ -452,8 +449,7 @@ namespace IDM_app.Controllers
                 {
                     employee.Id = Id;
                     employee.ApprovalStatusId = (int)ActionStatus.TerminationConfirmed;
-                    Employee emp = new Employee();
-                    emp = EmployeeModel.FetchObject(employee);
+                    Employee emp = EmployeeModel.FetchObject(employee);
                     ActiveDirectory result = activeDirectoryModel.FetchOUbyEmployeeId(employee);
                     emp.DistinguishedName = result.OU;
                     emp.OUManager = result.DistinguishedName;
@@ -472,8 +468,7 @@ namespace IDM_app.Controllers
         private List<Employee> EmployeeFilteredList (Employee employee, int StatusId)
         {
             EmployeeModel empModel = new EmployeeModel();
-            List<Employee> employeeList = new List<Employee>();
-            employeeList = (empModel.FetchList(employee));
+            List<Employee> employeeList = empModel.FetchList(employee);
             List<Employee> filteredList = employeeList.Where(x => x.ApprovalStatusId == StatusId).ToList();
 
             return filteredList;
@@ -491,7 +486,6 @@ namespace IDM_app.Controllers
             employee.CreatedDate = System.DateTime.Now;
             employee.IsActive = true;
             employee.Flag = (int) FLAG.DELETE;
-            employee.CprNo = employee.CprNo;
 
             ViewBag.EmployeeList = EmployeeModel.FetchEmployeeList(employee);
             ViewBag.DepartmentList = EmployeeModel.FetchDepartmentList();

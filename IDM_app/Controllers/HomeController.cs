@@ -34,11 +34,8 @@ namespace IDM_app.Controllers
             dashboardModel.CompanyId = Convert.ToInt64(AuthModel.CompanyId);
             dashboardModel.SaasId = Convert.ToInt64(AuthModel.SaasId);
             List<Dashboard> dbDashboardList = DashboardModel.FetchList(dashboardModel);
-            String result = String.Empty;
+            String result = JsonConvert.SerializeObject(dbDashboardList);
 
-            result = JsonConvert.SerializeObject(dbDashboardList);
-
-            object dashboardData = result;
             var chart = new Highcharts("columnchart")
               .InitChart(new DotNet.Highcharts.Options.Chart
               {
@@ -126,8 +123,7 @@ namespace IDM_app.Controllers
             privilegeModel.CreatedDate = DateTime.Now;
             privilegeModel.IsActive = true;
 
-            List<Privilege> SalaryTypes = new List<Privilege>();
-            SalaryTypes = PrivilegeModel.FetchObject(privilegeModel);
+            List<Privilege> SalaryTypes = PrivilegeModel.FetchObject(privilegeModel);
 
             return PartialView("_Menu", SalaryTypes);
         }

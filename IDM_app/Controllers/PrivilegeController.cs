@@ -23,8 +23,7 @@ namespace IDM_app.Controllers
             Privilege Product = new Privilege();
             Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
             Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = new List<Privilege>();
-            Details = PrivilegeModel.FetchList(Product);
+            List<Privilege> Details = PrivilegeModel.FetchList(Product);
             foreach (Privilege dr in Details)
             {
                 dr.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
@@ -50,8 +49,7 @@ namespace IDM_app.Controllers
             Privilege Product = new Privilege();
             Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
             Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = new List<Privilege>();
-            Details = PrivilegeModel.FetchList(Product);
+            List<Privilege> Details = PrivilegeModel.FetchList(Product);
             foreach (Privilege dr in Details)
             {
                 dr.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
@@ -99,8 +97,7 @@ namespace IDM_app.Controllers
             Privilege Product = new Privilege();
             Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
             Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = new List<Privilege>();
-            Details = PrivilegeModel.FetchList(Product);
+            List<Privilege> Details = PrivilegeModel.FetchList(Product);
             foreach (Privilege dr in Details)
             {
                 dr.RoleId =Convert.ToInt64(PrivilegeList[0].RoleId);
@@ -128,8 +125,7 @@ namespace IDM_app.Controllers
             Product.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
             Product.CreatedDate = DateTime.Now;
             Product.IsActive = true;
-            List<Privilege> Details = new List<Privilege>();
-            Details = PrivilegeModel.FetchObject(Product);
+            List<Privilege> Details = PrivilegeModel.FetchObject(Product);
 
             ViewBag.Message = "";
             foreach (Privilege dr in Details)
@@ -175,8 +171,7 @@ namespace IDM_app.Controllers
             employeeLogin.IsActive = true;
             employeeLogin.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
             employeeLogin.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            int id = 0;
-            id = EmployeeLoginModel.IUDObject(employeeLogin);
+            int id = EmployeeLoginModel.IUDObject(employeeLogin);
             if (id == 1)
             {
                 TempData["Message"] = "Saved Successfully ";

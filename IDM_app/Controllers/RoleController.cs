@@ -42,8 +42,7 @@ namespace IDM_app.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult Add(Role roles)
         {
-            Role rle = new Role();
-            rle = roles;
+            Role rle = roles;
             rle.CompanyId = 1;
             rle.SaasId = 1;
             rle.Createdby = 1;
@@ -62,7 +61,7 @@ namespace IDM_app.Controllers
             {
                 ViewBag.Message = "Saving UnSuccessfull ";
             }
-            ViewBag.roleList = RoleModel.FetchList(rle);
+            ViewBag.RoleList = RoleModel.FetchList(rle);
             return View("List");
         }
 

@@ -18,7 +18,6 @@ namespace Project.Web.Configuration.ActiveDirectory
                 string userName = activeDirectorySettings.ADUser;
                 string pwd = activeDirectorySettings.ADUserPassword;
                 string domainName = activeDirectorySettings.ServerName;
-                string serverIpAddress = activeDirectorySettings.ServerName;
                 string connString = employee.DistinguishedName;
                 try
                 {
