@@ -25,7 +25,7 @@ namespace IDM_app.Controllers
         {
             AppPrincipalModel apm = AuthentctionModel();
 
-            object Privilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeProfile);
+            object pagePrivilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeProfile);
             Employee employee = new Employee();
             employee.Id = Convert.ToInt64(apm.EmployeeId);
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -39,8 +39,8 @@ namespace IDM_app.Controllers
         {
             AppPrincipalModel apm = AuthentctionModel();
 
-            object Privilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
-            ViewBag.PagePrivilege = Privilege;
+            object pagePrivilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
+            ViewBag.PagePrivilege = pagePrivilege;
 
             Employee employee = new Employee();
             employee.Id = Convert.ToInt64(apm.EmployeeId);
@@ -63,22 +63,22 @@ namespace IDM_app.Controllers
             ViewBag.EntitlementList= EmployeeModel.FetchEntitlementList();
 
             AppPrincipalModel apm = AuthentctionModel();
-            DateTime DateTime=  CommonModel.DataBaseDateTime();
+            DateTime databaseDateTime = CommonModel.DataBaseDateTime();
 
             employee.Id =0;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
             employee.SaasId = Convert.ToInt64(apm.SaasId);
             employee.Createdby = Convert.ToInt64(apm.EmployeeId);
-            employee.JoiningDate = DateTime ;
-            employee.CreatedDate = DateTime;
+            employee.JoiningDate = databaseDateTime ;
+            employee.CreatedDate = databaseDateTime;
 
             employee.IsActive = true;
             employee.Flag= (int)FLAG.INSERT;
 
             ViewBag.ManagerList = "";
             ViewBag.Message = "";
-            object Privilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
-            ViewBag.PagePrivilege = Privilege;
+            object pagePrivilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
+            ViewBag.PagePrivilege = pagePrivilege;
 
             return View(employee);
         }
@@ -89,7 +89,7 @@ namespace IDM_app.Controllers
             try
             {
                 AppPrincipalModel apm = CommonModel.AuthentctionModel();
-                DateTime DateTime = CommonModel.DataBaseDateTime();
+                DateTime databaseDateTime = CommonModel.DataBaseDateTime();
                 if (employee.TypeId != (long)CommonModel.Entity.OnsiteEmployee)
                     employee.ApprovalStatusId = (int)Status.Confirmed;
                 else if(employee.Id==0)
@@ -99,8 +99,8 @@ namespace IDM_app.Controllers
                 employee.CompanyId = Convert.ToInt64(apm.CompanyId);
                 employee.SaasId = Convert.ToInt64(apm.SaasId);
                 employee.Createdby = Convert.ToInt64(apm.EmployeeId);
-                employee.CreatedDate = DateTime;
-                employee.ModifiedDate = DateTime;
+                employee.CreatedDate = databaseDateTime;
+                employee.ModifiedDate = databaseDateTime;
 
                 employee.IsActive = true;
                 EmployeeModel empModel = new EmployeeModel();
@@ -117,9 +117,9 @@ namespace IDM_app.Controllers
                     employeeLogin.CompanyId = Convert.ToInt64(apm.CompanyId);
                     employeeLogin.SaasId = Convert.ToInt64(apm.SaasId);
                     employeeLogin.Createdby = Convert.ToInt64(apm.EmployeeId);
-                    employeeLogin.CreatedDate = DateTime;
+                    employeeLogin.CreatedDate = databaseDateTime;
                     employeeLogin.Modifiedby = Convert.ToInt64(apm.EmployeeId);
-                    employeeLogin.ModifiedDate = DateTime;
+                    employeeLogin.ModifiedDate = databaseDateTime;
                     employeeLogin.IsActive = true;
                     employeeLogin.Flag = (int)FLAG.INSERT;
 
@@ -176,8 +176,8 @@ namespace IDM_app.Controllers
                     ViewBag.Message = "Saving UnSuccessfull ";
                 }
                
-                object Privilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
-                ViewBag.PagePrivilege = Privilege;
+                object pagePrivilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeList);
+                ViewBag.PagePrivilege = pagePrivilege;
 
                 employee.Id = Convert.ToInt64(apm.EmployeeId);
                 employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -272,7 +272,7 @@ namespace IDM_app.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult DepartmentChange(Employee employee)
         {
-            DateTime DateTime = CommonModel.DataBaseDateTime();
+            DateTime databaseDateTime = CommonModel.DataBaseDateTime();
             AppPrincipalModel apm = AuthentctionModel();
 
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -291,8 +291,8 @@ namespace IDM_app.Controllers
             department.SaasId = Convert.ToInt64(apm.SaasId);
             department.Createdby = Convert.ToInt64(apm.EmployeeId);
             department.Modifiedby = Convert.ToInt64(apm.EmployeeId);
-            department.CreatedDate = DateTime;
-            department.ModifiedDate = DateTime;
+            department.CreatedDate = databaseDateTime;
+            department.ModifiedDate = databaseDateTime;
             department.IsActive = true;
             department.Flag = (int)FLAG.INSERT;
             departmentChange.IUDAction(department);
@@ -310,7 +310,7 @@ namespace IDM_app.Controllers
         public ActionResult EmployeeDepartmentChange(int Id)
         {
             AppPrincipalModel apm = AuthentctionModel();
-            DateTime DateTime = CommonModel.DataBaseDateTime();
+            DateTime databaseDateTime = CommonModel.DataBaseDateTime();
             Employee employee = new Employee();
             employee.Id = Id;
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -319,7 +319,7 @@ namespace IDM_app.Controllers
             ViewBag.DepartmentList = EmployeeModel.FetchDepartmentList();
 
             employee = EmployeeModel.FetchObject(employee);
-            employee.FromDate = (employee.FromDate == null) ? DateTime : employee.FromDate;
+            employee.FromDate = (employee.FromDate == null) ? databaseDateTime : employee.FromDate;
 
             return View("DepartmentChange", employee);
         }
@@ -353,8 +353,8 @@ namespace IDM_app.Controllers
         {
             AppPrincipalModel apm = AuthentctionModel();
 
-            object Privilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeRequest);
-            ViewBag.PagePrivilege = Privilege;
+            object pagePrivilege = PrivilegeModel.FetchPagePrivilege(apm, (long)PageCode.EmployeeRequest);
+            ViewBag.PagePrivilege = pagePrivilege;
 
             Employee employee = new Employee();
             employee.CompanyId = Convert.ToInt64(apm.CompanyId);
@@ -405,11 +405,11 @@ namespace IDM_app.Controllers
                 employee.ApprovalStatusId = (int)ActionStatus.DepartmentConfirmed;
             }
 
-            DateTime DateTime = CommonModel.DataBaseDateTime();
+            DateTime databaseDateTime = CommonModel.DataBaseDateTime();
             employee.Createdby = Convert.ToInt64(appPrincipalModel.EmployeeId);
             employee.Modifiedby = Convert.ToInt64(appPrincipalModel.EmployeeId);
-            employee.CreatedDate = DateTime;
-            employee.ModifiedDate = DateTime;
+            employee.CreatedDate = databaseDateTime;
+            employee.ModifiedDate = databaseDateTime;
             employee.CompanyId = Convert.ToInt64(appPrincipalModel.CompanyId);
             employee.SaasId = Convert.ToInt64(appPrincipalModel.SaasId);
             employee.IsActive = false;

@@ -50,9 +50,9 @@ namespace IDM_app.Controllers
 
                             string Enc_UserTicket = FormsAuthentication.Encrypt(UserTicket);
 
-                            HttpCookie GetCookie = new HttpCookie(FormsAuthentication.FormsCookieName, Enc_UserTicket);
+                            HttpCookie authCookie = new HttpCookie(FormsAuthentication.FormsCookieName, Enc_UserTicket);
 
-                            Response.Cookies.Add(GetCookie);
+                            Response.Cookies.Add(authCookie);
 
                             HttpCookie myCookie = new HttpCookie("lang");
                             myCookie.Value = empmodel.UserName;

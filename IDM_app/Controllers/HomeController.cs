@@ -123,9 +123,9 @@ namespace IDM_app.Controllers
             privilegeModel.CreatedDate = DateTime.Now;
             privilegeModel.IsActive = true;
 
-            List<Privilege> SalaryTypes = PrivilegeModel.FetchObject(privilegeModel);
+            List<Privilege> privileges = PrivilegeModel.FetchObject(privilegeModel);
 
-            return PartialView("_Menu", SalaryTypes);
+            return PartialView("_Menu", privileges);
         }
         private AppPrincipalModel AuthentctionModel()
         {

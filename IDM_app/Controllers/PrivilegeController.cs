@@ -20,10 +20,10 @@ namespace IDM_app.Controllers
             role.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
             ViewBag.RoleList = RoleModel.SelectRoleList(role);
 
-            Privilege Product = new Privilege();
-            Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
-            Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = PrivilegeModel.FetchList(Product);
+            Privilege privilegeFilter = new Privilege();
+            privilegeFilter.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
+            privilegeFilter.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
+            List<Privilege> Details = PrivilegeModel.FetchList(privilegeFilter);
             foreach (Privilege dr in Details)
             {
                 dr.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
@@ -46,10 +46,10 @@ namespace IDM_app.Controllers
             role.SaasId = Convert.ToInt64(CompanySaasId.SaasId); 
             ViewBag.RoleList = RoleModel.SelectRoleList(role);   
 
-            Privilege Product = new Privilege();
-            Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
-            Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = PrivilegeModel.FetchList(Product);
+            Privilege privilegeFilter = new Privilege();
+            privilegeFilter.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
+            privilegeFilter.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
+            List<Privilege> Details = PrivilegeModel.FetchList(privilegeFilter);
             foreach (Privilege dr in Details)
             {
                 dr.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
@@ -73,9 +73,9 @@ namespace IDM_app.Controllers
                 privilege.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
                 privilege.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
             }
-            PrivilegeModel FMX = new PrivilegeModel();
-            int s = FMX.IUDActionList(PrivilegeList);
-            if (s == 1)
+            PrivilegeModel privilegeModel = new PrivilegeModel();
+            int result = privilegeModel.IUDActionList(PrivilegeList);
+            if (result == 1)
             {
                 ViewBag.Message = "Saved Successfully ";
                 ModelState.Clear();
@@ -94,10 +94,10 @@ namespace IDM_app.Controllers
             role.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
             ViewBag.RoleList = RoleModel.SelectRoleList(role);
 
-            Privilege Product = new Privilege();
-            Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
-            Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            List<Privilege> Details = PrivilegeModel.FetchList(Product);
+            Privilege privilegeFilter = new Privilege();
+            privilegeFilter.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
+            privilegeFilter.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
+            List<Privilege> Details = PrivilegeModel.FetchList(privilegeFilter);
             foreach (Privilege dr in Details)
             {
                 dr.RoleId =Convert.ToInt64(PrivilegeList[0].RoleId);
@@ -115,17 +115,17 @@ namespace IDM_app.Controllers
         {
             ModelState.Clear();
             AppPrincipalModel CompanySaasId = AuthentctionModel();
-            Privilege Product = new Privilege();
+            Privilege privilegeFilter = new Privilege();
            
-            Product.Id = Id;
-            Product.EmployeeId = Convert.ToInt64(CompanySaasId.EmployeeId);
-            Product.RoleId = Convert.ToInt64(Id);
-            Product.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
-            Product.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
-            Product.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
-            Product.CreatedDate = DateTime.Now;
-            Product.IsActive = true;
-            List<Privilege> Details = PrivilegeModel.FetchObject(Product);
+            privilegeFilter.Id = Id;
+            privilegeFilter.EmployeeId = Convert.ToInt64(CompanySaasId.EmployeeId);
+            privilegeFilter.RoleId = Convert.ToInt64(Id);
+            privilegeFilter.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
+            privilegeFilter.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
+            privilegeFilter.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
+            privilegeFilter.CreatedDate = DateTime.Now;
+            privilegeFilter.IsActive = true;
+            List<Privilege> Details = PrivilegeModel.FetchObject(privilegeFilter);
 
             ViewBag.Message = "";
             foreach (Privilege dr in Details)

@@ -44,14 +44,14 @@ namespace IDM_app.Models
             masters.CompanyId = 1;
             masters.SaasId = 1;
             var query = MasterRepository.FetchDepartmentList(masters);
-            List<Project.Web.Domain.Entities.Department> type1 = new List<Project.Web.Domain.Entities.Department>();
-            type1 = (from dr in query.Tables[0].Rows.Cast<System.Data.DataRow>()
-                     select new Project.Web.Domain.Entities.Department
-                     {
-                         Id = Convert.ToInt32(dr["Id"]),
-                         Name = dr["Name"].ToString()
-                     }).ToList();
-            return new SelectList(type1, "Id", "Name");
+            List<Project.Web.Domain.Entities.Department> departmentList = new List<Project.Web.Domain.Entities.Department>();
+            departmentList = (from dr in query.Tables[0].Rows.Cast<System.Data.DataRow>()
+                              select new Project.Web.Domain.Entities.Department
+                              {
+                                  Id = Convert.ToInt32(dr["Id"]),
+                                  Name = dr["Name"].ToString()
+                              }).ToList();
+            return new SelectList(departmentList, "Id", "Name");
         }
         public static SelectList FetchEmployeeRoleList()
         {
@@ -68,14 +68,14 @@ namespace IDM_app.Models
         public static List<Entitlement> FetchEntitlementList()
         {
             var query = MasterRepository.FetchEntitlementList(masters);
-            List<Entitlement> designationList = new List<Entitlement>();
-            designationList = (from dr in query.Tables[0].Rows.Cast<System.Data.DataRow>()
-                        select new Entitlement
-                        {
-                            Id = Convert.ToInt32(dr["Id"]),
-                            Name = dr["Name"].ToString()
-                        }).ToList();
-            return designationList;
+            List<Entitlement> entitlementList = new List<Entitlement>();
+            entitlementList = (from dr in query.Tables[0].Rows.Cast<System.Data.DataRow>()
+                               select new Entitlement
+                               {
+                                   Id = Convert.ToInt32(dr["Id"]),
+                                   Name = dr["Name"].ToString()
+                               }).ToList();
+            return entitlementList;
         }
         public static SelectList FetchEmployeeByCPR()
         {

@@ -10,7 +10,7 @@ namespace Project.Web.Configuration.ActiveDirectory
 {
     public class UtilitiesByPrincipal
     {
-        static PrincipalContext EnableADUserUsingUserPrincipal(ActiveDirectorySettings activeDirectorySettings,Employee employee)
+        static PrincipalContext CreatePrincipalContext(ActiveDirectorySettings activeDirectorySettings,Employee employee)
         {
             try
             {
@@ -18,10 +18,10 @@ namespace Project.Web.Configuration.ActiveDirectory
                 string userName = activeDirectorySettings.ADUser;
                 string pwd = activeDirectorySettings.ADUserPassword;
                 string domainName = activeDirectorySettings.ServerName;
-                string connString = employee.DistinguishedName;
+                string container = employee.DistinguishedName;
                 try
                 {
-                    pContext = new PrincipalContext(ContextType.Domain, domainName, connString, userName, pwd);
+                    pContext = new PrincipalContext(ContextType.Domain, domainName, container, userName, pwd);
                 }
                 catch (Exception ex)
                 {
@@ -37,14 +37,14 @@ namespace Project.Web.Configuration.ActiveDirectory
         }
         public static void CreateUser(ActiveDirectorySettings activeDirectorySettings, Employee employee)
         {
-            using PrincipalContext pContext = EnableADUserUsingUserPrincipal(activeDirectorySettings, employee);
-            using UserPrincipal userPrincipal1 = new UserPrincipal(pContext);
-            userPrincipal1.SamAccountName = employee.FirstName;
-            userPrincipal1.Surname = employee.LastName;
-            userPrincipal1.GivenName = employee.FirstName;
-            userPrincipal1.VoiceTelephoneNumber = employee.Phone;
-            userPrincipal1.EmailAddress = employee.Email;
-            userPrincipal1.EmployeeId = Convert.ToString(employee.Id);
+            using PrincipalContext pContext = CreatePrincipalContext(activeDirectorySettings, employee);
+            using UserPrincipal userPrincipal = new UserPrincipal(pContext);
+            userPrincipal.SamAccountName = employee.FirstName;
+            userPrincipal.Surname = employee.LastName;
+            userPrincipal.GivenName = employee.FirstName;
+            userPrincipal.VoiceTelephoneNumber = employee.Phone;
+            userPrincipal.EmailAddress = employee.Email;
+            userPrincipal.EmployeeId = Convert.ToString(employee.Id);
             byte[] passwordBytes = new byte[12];
             using (RandomNumberGenerator random = RandomNumberGenerator.Create())
             {
@@ -53,14 +53,14 @@ namespace Project.Web.Configuration.ActiveDirectory
             string userpassword = Convert.ToBase64String(passwordBytes);
 
 
-            userPrincipal1.SetPassword(userpassword);//Make sure you either include this, or assign a value to property userPrincipal1.PasswordNotRequired = true, so that you can create a user account with no password
-                                                     //Otherwise you will get the following error message: {"The server does not meet the password policy requirements. (Exception from HRESULT: 0x800708C5)"}
-            userPrincipal1.ExpirePasswordNow();//Force the user to change password on first login
-            userPrincipal1.UserCannotChangePassword = false;
-            userPrincipal1.PasswordNeverExpires = true;      //Optional. If you want to make sure to have a password that never expires
+            userPrincipal.SetPassword(userpassword);//Make sure you either include this, or assign a value to property userPrincipal.PasswordNotRequired = true, so that you can create a user account with no password
+                                                    //Otherwise you will get the following error message: {"The server does not meet the password policy requirements. (Exception from HRESULT: 0x800708C5)"}
+            userPrincipal.ExpirePasswordNow();//Force the user to change password on first login
+            userPrincipal.UserCannotChangePassword = false;
+            userPrincipal.PasswordNeverExpires = true;      //Optional. If you want to make sure to have a password that never expires
 
-            userPrincipal1.Enabled = true;
-            userPrincipal1.Save();
+            userPrincipal.Enabled = true;
+            userPrincipal.Save();
 
             Console.WriteLine("Active Director User Account Enabled successfully through UserPrincipal");
         }
