@@ -48,7 +48,7 @@ namespace IDM_app.Controllers
                 delegationDetails.CompanyId = Convert.ToInt64(appPrincipalModel.CompanyId);
                 delegationDetails.SaasId = Convert.ToInt64(appPrincipalModel.SaasId);
                 delegationDetails.IsActive = true;
-                delegationDetails.Flag = 1;
+                delegationDetails.Flag = (int)CommonModel.FLAG.INSERT;
             }
             DelegationModel.IUDAction(delegationDetails);
             return RedirectToAction("List");

@@ -24,7 +24,7 @@ namespace IDM_app.Controllers
             dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
             dept.CreatedDate = DateTime.Now;
             dept.IsActive = true;
-            dept.Flag = 1;
+            dept.Flag = (int)CommonModel.FLAG.INSERT;
             ViewBag.DepartmentList = DepartmentModel.FetchList(dept);
 
             return View();
@@ -39,7 +39,7 @@ namespace IDM_app.Controllers
             dept.Createdby = Convert.ToInt64(authentctionModel.EmployeeId);
             dept.CreatedDate = DateTime.Now;
             dept.IsActive = true;
-            dept.Flag = 1;
+            dept.Flag = (int)CommonModel.FLAG.INSERT;
             ViewBag.DepartmentList = DepartmentModel.SelectDepartmentList(dept);
             ViewBag.DepartmentLevelList = "";
             ViewBag.DomainControllerList = DomainNameList();
@@ -63,7 +63,7 @@ namespace IDM_app.Controllers
             dept.IsActive = true;
             DepartmentModel dptModel = new DepartmentModel();
             int result = dptModel.IUDAction(dept);
-            if (result == 1)
+            if (result == (int)CommonModel.Status.Successfull)
             {
                 ActiveDirectoryModel adModel = new ActiveDirectoryModel();
                 ActiveDirectorySettings Settings = adModel.ActiveDirectorySettings();
@@ -94,7 +94,7 @@ namespace IDM_app.Controllers
             dept.IsActive = true;
             DepartmentModel dptModel = new DepartmentModel();
             int result = dptModel.IUDAction(dept);
-            if (result == 1)
+            if (result == (int)CommonModel.Status.Successfull)
             {
                 ViewBag.Message = "Saved Successfully ";
                 ModelState.Clear();
@@ -125,7 +125,7 @@ namespace IDM_app.Controllers
             ViewBag.DomainControllerList = DomainNameList();
             if (dept != null)
             {
-                dept.Flag = 2;
+                dept.Flag = (int)CommonModel.FLAG.UPDATE;
             }
            return View("Edit",dept);
         }

@@ -31,7 +31,7 @@ namespace IDM_app.Controllers
                 dr.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
                 dr.CreatedDate = DateTime.Now;
                 dr.IsActive = true;
-                dr.Flag = 1;
+                dr.Flag = (int)CommonModel.FLAG.INSERT;
             }
             ViewBag.Message = TempData["Message"];
             return View("Add",Details);
@@ -57,7 +57,7 @@ namespace IDM_app.Controllers
                 dr.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
                 dr.CreatedDate = DateTime.Now;
                 dr.IsActive = true;
-                dr.Flag = 1;
+                dr.Flag = (int)CommonModel.FLAG.INSERT;
             }
             return View("Add", Details);
         }
@@ -75,7 +75,7 @@ namespace IDM_app.Controllers
             }
             PrivilegeModel privilegeModel = new PrivilegeModel();
             int result = privilegeModel.IUDActionList(PrivilegeList);
-            if (result == 1)
+            if (result == (int)CommonModel.Status.Successfull)
             {
                 ViewBag.Message = "Saved Successfully ";
                 ModelState.Clear();
@@ -106,7 +106,7 @@ namespace IDM_app.Controllers
                 dr.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
                 dr.CreatedDate = DateTime.Now;
                 dr.IsActive = true;
-                dr.Flag = 1;
+                dr.Flag = (int)CommonModel.FLAG.INSERT;
             }
             return View("Add",Details);
         }
@@ -136,7 +136,7 @@ namespace IDM_app.Controllers
                 dr.Createdby = Convert.ToInt64(CompanySaasId.EmployeeId);
                 dr.CreatedDate = DateTime.Now;
                 dr.IsActive = true;
-                dr.Flag = 2;
+                dr.Flag = (int)CommonModel.FLAG.UPDATE;
             }
             return Json( Details, JsonRequestBehavior.AllowGet);           
         }
@@ -167,12 +167,12 @@ namespace IDM_app.Controllers
         public ActionResult Management(EmployeeLogin employeeLogin)
         {
             AppPrincipalModel CompanySaasId = AuthentctionModel();
-            employeeLogin.Flag = 1;
+            employeeLogin.Flag = (int)CommonModel.FLAG.INSERT;
             employeeLogin.IsActive = true;
             employeeLogin.CompanyId = Convert.ToInt64(CompanySaasId.CompanyId);
             employeeLogin.SaasId = Convert.ToInt64(CompanySaasId.SaasId);
             int id = EmployeeLoginModel.IUDObject(employeeLogin);
-            if (id == 1)
+            if (id == (int)CommonModel.Status.Successfull)
             {
                 TempData["Message"] = "Saved Successfully ";
                 return RedirectToAction("List");

@@ -34,7 +34,7 @@ namespace IDM_app.Controllers
             rle.Createdby = 1;
             rle.CreatedDate = System.DateTime.Now;
             rle.IsActive = true;
-            rle.Flag = 1;
+            rle.Flag = (int)CommonModel.FLAG.INSERT;
             return View(rle);
         }
         [Route("Role/Add")]
@@ -51,7 +51,7 @@ namespace IDM_app.Controllers
             RoleModel rleModel = new RoleModel();
             int retValue = rleModel.IUDAction(rle);
 
-            if (retValue == 1)
+            if (retValue == (int)CommonModel.Status.Successfull)
             {
 
                 ViewBag.Message = "Saved Successfully ";
@@ -78,7 +78,7 @@ namespace IDM_app.Controllers
             rle.IsActive = true;
             rle = RoleModel.FetchObject(rle);
             ViewBag.Message = "";
-            rle.Flag = 2;
+            rle.Flag = (int)CommonModel.FLAG.UPDATE;
             return View("Add", rle);
         }
         #endregion Role Privileges
