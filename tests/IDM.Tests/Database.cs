@@ -2,7 +2,7 @@ using System.Diagnostics;
 
 namespace IDM.Tests
 {
-    // Reads what a job left in the database that start.sh loaded.
+    // Reads what a test's requests left in the database that start.sh loaded.
     public static class Database
     {
         public static string Query(string sql)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace IDM.Tests
 {
-    public class SpineTests
+    public class HomeTests
     {
         [Fact]
         public void SignInLandsOnDashboardAndSignOutEndsTheSession()
